@@ -1,0 +1,5 @@
+/// <summary>
+/// Carries no state; exists only as a type.
+/// </summary>
+public class BusStationData {
+}

@@ -1,0 +1,5 @@
+/// <summary>
+/// Screen with no behaviour beyond BaseScreen.
+/// </summary>
+public class EScreenLoader : BaseScreen {
+}

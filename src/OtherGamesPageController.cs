@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty page component.
+/// </summary>
+public class OtherGamesPageController : MonoBehaviour
+{
+	
+}
