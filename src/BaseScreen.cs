@@ -170,6 +170,20 @@ public class BaseScreen : MonoBehaviour {
 	}
 
 
+	/**
+	 * Hooks the button's click, with the click sound, and hands it to Enable/DisableScreenButtons.
+	 */
+	protected void RegisterButton(Button button, Action action)
+	{
+		button.onClick.AddListener(() =>
+		{
+			GameController.Instance.PlayClickSound();
+			action();
+		});
+		_screenButtons.Add(button);
+	}
+
+
 	protected void EnableScreenButtons()
 	{
 		int len = _screenButtons.Count;

@@ -1,0 +1,75 @@
+// The start: plays Unity's part for the game on the engine stand-in, and nothing more. It makes
+// the GameController, loads the first scene as the game's first scene does, and runs frames,
+// reading commands from standard input (click NAME, key NAME, wait SECONDS, quit) and printing the
+// open screens and popups with their active buttons, toggles and texts after each.
+using System;
+using System.Globalization;
+using System.Linq;
+using Engine.Abstract;
+using UnityEngine;
+using UnityEngine.StandIn;
+using UnityEngine.UI;
+
+public static class Program
+{
+	public static void Main()
+	{
+		GameController game = MonoSingleton<GameController>.Instance;
+		game.sceneManager.Load(SceneManager.Scenes.MAIN_MENU_SCENE, ScreenIds.Screens.SCREEN_MAIN_MENU, true);
+		Player.Run(0.5f);
+		Print(game);
+		string line;
+		while (!Player.quitRequested && (line = Console.ReadLine()) != null)
+		{
+			string[] words = line.Trim().Split(' ', 2);
+			string arg = words.Length > 1 ? words[1].Trim() : string.Empty;
+			switch (words[0])
+			{
+				case "click":
+					Transform target = game.screenManager.canvas.GetComponentsInChildren<Transform>().FirstOrDefault(it => it.name == arg);
+					if (target == null)
+					{
+						Console.WriteLine("no active object " + arg);
+						continue;
+					}
+					Player.Click(target.gameObject);
+					Player.Run(0.1f);
+					break;
+				case "key":
+					Player.Key(Enum.Parse<KeyCode>(arg));
+					Player.Run(0.1f);
+					break;
+				case "wait":
+					Player.Run(float.Parse(arg, CultureInfo.InvariantCulture));
+					break;
+				case "quit":
+					Application.Quit();
+					break;
+				default:
+					Console.WriteLine("commands: click NAME, key NAME, wait SECONDS, quit");
+					continue;
+			}
+			if (!Player.quitRequested)
+			{
+				Print(game);
+			}
+		}
+		Player.Quit();
+	}
+
+	static void Print(GameController game)
+	{
+		foreach (BaseScreen screen in game.screenManager.canvas.GetComponentsInChildren<BaseScreen>())
+		{
+			Console.WriteLine("[" + screen.screenId + "]");
+			foreach (Selectable control in screen.GetComponentsInChildren<Selectable>())
+			{
+				Console.WriteLine("  " + (control is Toggle ? "toggle " : "button ") + control.name + (control.interactable ? string.Empty : " (not interactable)"));
+			}
+			foreach (Text text in screen.GetComponentsInChildren<Text>())
+			{
+				Console.WriteLine("  text " + text.name + ": " + text.text);
+			}
+		}
+	}
+}

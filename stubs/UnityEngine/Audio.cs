@@ -1,0 +1,138 @@
+// Stand-in for Unity's audio and legacy animation: state only, no sound output. A source plays its
+// clip for the clip's length of game time (blank clips are empty); the AudioMixer asset has its
+// groups by path, snapshots by name and exposed floats.
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine.Audio;
+
+namespace UnityEngine
+{
+	public class AudioClip : Object
+	{
+		internal float seconds;
+	}
+
+	public class AudioSource : Behaviour
+	{
+		[SerializeField]
+		AudioClip m_Clip;
+		float _startTime = -1f;
+
+		public AudioClip clip
+		{
+			get { return m_Clip; }
+			set { m_Clip = value; }
+		}
+
+		public bool loop { get; set; }
+
+		public float dopplerLevel { get; set; }
+
+		public float spatialBlend { get; set; }
+
+		public AudioMixerGroup outputAudioMixerGroup { get; set; }
+
+		public bool isPlaying
+		{
+			get { return _startTime >= 0 && m_Clip != null && (loop || Time.time < _startTime + m_Clip.seconds); }
+		}
+
+		public void Play()
+		{
+			_startTime = Time.time;
+		}
+
+		public void Stop()
+		{
+			_startTime = -1f;
+		}
+	}
+
+	public class AnimationClip : Object
+	{
+		internal float seconds;
+
+		public float length
+		{
+			get { return seconds; }
+		}
+	}
+
+	public class Animation : Behaviour
+	{
+		[SerializeField]
+		AnimationClip m_Clip;
+		float _startTime = -1f;
+
+		public AnimationClip clip
+		{
+			get { return m_Clip; }
+			set { m_Clip = value; }
+		}
+
+		internal bool isPlaying
+		{
+			get { return _startTime >= 0 && m_Clip != null && Time.time < _startTime + m_Clip.seconds; }
+		}
+
+		public bool Play()
+		{
+			_startTime = Time.time;
+			return m_Clip != null;
+		}
+	}
+}
+
+namespace UnityEngine.Audio
+{
+	public class AudioMixer : Object
+	{
+		internal readonly List<AudioMixerGroup> groups;
+		internal readonly List<AudioMixerSnapshot> snapshots;
+		internal readonly Dictionary<string, float> floats = new Dictionary<string, float>();
+		internal AudioMixerSnapshot current;
+
+		internal AudioMixer(IEnumerable<string> groupPaths, IEnumerable<string> snapshotNames)
+		{
+			groups = groupPaths.Select(it => new AudioMixerGroup { name = it.Substring(it.LastIndexOf('/') + 1), path = it }).ToList();
+			snapshots = snapshotNames.Select(it => new AudioMixerSnapshot { name = it, mixer = this }).ToList();
+		}
+
+		/// <summary>The group at that path first, then the groups below it.</summary>
+		public AudioMixerGroup[] FindMatchingGroups(string subPath)
+		{
+			return groups.Where(it => it.path == subPath || it.path.StartsWith(subPath + "/")).ToArray();
+		}
+
+		public AudioMixerSnapshot FindSnapshot(string name)
+		{
+			return snapshots.FirstOrDefault(it => it.name == name);
+		}
+
+		public bool SetFloat(string name, float value)
+		{
+			floats[name] = value;
+			return true;
+		}
+
+		public bool ClearFloat(string name)
+		{
+			return floats.Remove(name);
+		}
+	}
+
+	public class AudioMixerGroup : Object
+	{
+		internal string path;
+	}
+
+	public class AudioMixerSnapshot : Object
+	{
+		internal AudioMixer mixer;
+
+		public void TransitionTo(float timeToReach)
+		{
+			mixer.current = this;
+		}
+	}
+}

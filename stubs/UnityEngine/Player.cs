@@ -1,0 +1,437 @@
+// Stand-in for Unity's player loop: UnityEngine.StandIn.Player runs frames of a fixed 1/60 s and
+// sends the scripts' messages (found by reflection), runs coroutines, ends destroyed objects at
+// the end of the frame, and feeds Input from what the host or a test does. Time, Input, KeyCode,
+// Coroutine and the yield instructions live here too.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+
+namespace UnityEngine.StandIn
+{
+	public static class Player
+	{
+		internal static readonly List<GameObject> objects = new List<GameObject>();
+		internal static readonly List<AsyncOperation> loads = new List<AsyncOperation>();
+		internal static int frameCount;
+		internal static HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
+		static HashSet<KeyCode> _pendingKeys = new HashSet<KeyCode>();
+		static readonly List<Coroutine> _coroutines = new List<Coroutine>();
+		static readonly List<Object> _toDestroy = new List<Object>();
+		static readonly Dictionary<(Type, string), MethodInfo> _messages = new Dictionary<(Type, string), MethodInfo>();
+
+		/// <summary>Set by Application.Quit: the host ends on it.</summary>
+		public static bool quitRequested { get; internal set; }
+
+		/// <summary>Runs one frame: Start, FixedUpdate, Update, coroutines, LateUpdate, end of frame, destroys.</summary>
+		public static void Frame()
+		{
+			frameCount++;
+			keysDown = _pendingKeys;
+			_pendingKeys = new HashSet<KeyCode>();
+			foreach (AsyncOperation load in loads.Where(it => it.frame < frameCount).ToList())
+			{
+				loads.Remove(load);
+				foreach (GameObject root in objects.Where(it => it.transform.parentValue == null && !it.kept).ToList())
+				{
+					DestroyNow(root);
+				}
+				load.done = true;
+			}
+			List<MonoBehaviour> behaviours = Live(typeof(MonoBehaviour)).Cast<MonoBehaviour>().ToList();
+			foreach (MonoBehaviour b in behaviours.Where(it => Runs(it) && !it.started))
+			{
+				b.started = true;
+				Send(b, "Start");
+			}
+			SendAll(behaviours, "FixedUpdate");
+			SendAll(behaviours, "Update");
+			Resume(false);
+			SendAll(behaviours, "LateUpdate");
+			Resume(true);
+			foreach (Object obj in _toDestroy.ToList())
+			{
+				DestroyNow(obj);
+			}
+			_toDestroy.Clear();
+		}
+
+		/// <summary>Runs frames for that much game time.</summary>
+		public static void Run(float seconds)
+		{
+			int frames = Math.Max(1, (int)Math.Round(seconds * 60));
+			for (int i = 0; i < frames && !quitRequested; i++)
+			{
+				Frame();
+			}
+		}
+
+		/// <summary>Makes Input.GetKeyDown true for the next frame.</summary>
+		public static void Key(KeyCode key)
+		{
+			_pendingKeys.Add(key);
+		}
+
+		/// <summary>Clicks an active object: an interactable Button's onClick.</summary>
+		public static void Click(GameObject go)
+		{
+			if (go == null || !go.activeInHierarchy)
+			{
+				return;
+			}
+			UI.Button button = go.GetComponent<UI.Button>();
+			if (button != null && button.enabled && button.interactable)
+			{
+				Call(() => button.onClick.Invoke());
+			}
+		}
+
+		/// <summary>Sends OnApplicationQuit, destroys every object and keeps PlayerPrefs as a restart would, so a test starts clean.</summary>
+		public static void Quit()
+		{
+			SendAll(Live(typeof(MonoBehaviour)).Cast<MonoBehaviour>().ToList(), "OnApplicationQuit", false);
+			foreach (GameObject root in objects.Where(it => it.transform.parentValue == null).ToList())
+			{
+				DestroyNow(root);
+			}
+			objects.Clear();
+			loads.Clear();
+			_coroutines.Clear();
+			_toDestroy.Clear();
+			_pendingKeys.Clear();
+			keysDown.Clear();
+			frameCount = 0;
+			quitRequested = false;
+			PlayerPrefs.Restart();
+			Random.Restart();
+			Prefabs.Clear();
+			Purchasing.UnityPurchasing.Restart();
+		}
+
+		internal static IEnumerable<Component> Live(Type type)
+		{
+			return objects.Where(it => !it.destroyed && it.activeInHierarchy).SelectMany(it => it.components).Where(type.IsInstanceOfType).ToList();
+		}
+
+		static bool Runs(MonoBehaviour b)
+		{
+			return !b.destroyed && b.enabled && b.gameObject.inScene && b.gameObject.activeInHierarchy;
+		}
+
+		static void SendAll(List<MonoBehaviour> behaviours, string message, bool running = true)
+		{
+			foreach (MonoBehaviour b in behaviours)
+			{
+				if (!running || Runs(b))
+				{
+					Send(b, message);
+				}
+			}
+		}
+
+		internal static void Send(MonoBehaviour b, string message)
+		{
+			MethodInfo method;
+			Type type = b.GetType();
+			if (!_messages.TryGetValue((type, message), out method))
+			{
+				for (Type t = type; t != null && t != typeof(MonoBehaviour) && method == null; t = t.BaseType)
+				{
+					method = t.GetMethod(message, BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
+				}
+				_messages[(type, message)] = method;
+			}
+			if (method != null)
+			{
+				Call(() => method.Invoke(b, null));
+			}
+		}
+
+		/// <summary>As Unity does, an exception in a script is logged and the frame goes on.</summary>
+		internal static void Call(Action action)
+		{
+			try
+			{
+				action();
+			}
+			catch (TargetInvocationException e)
+			{
+				Debug.LogError(e.InnerException);
+			}
+			catch (Exception e)
+			{
+				Debug.LogError(e);
+			}
+		}
+
+		internal static void Awaken(Component component)
+		{
+			MonoBehaviour b = component as MonoBehaviour;
+			if (b == null || b.destroyed)
+			{
+				return;
+			}
+			if (!b.awoken)
+			{
+				b.awoken = true;
+				Send(b, "Awake");
+			}
+			if (b.enabled && !b.destroyed && b.gameObject.activeInHierarchy)
+			{
+				Send(b, "OnEnable");
+			}
+		}
+
+		internal static void EnabledChanged(Behaviour behaviour)
+		{
+			MonoBehaviour b = behaviour as MonoBehaviour;
+			if (b == null || !b.gameObject.inScene || !b.gameObject.activeInHierarchy)
+			{
+				return;
+			}
+			if (b.enabled)
+			{
+				Awaken(b);
+			}
+			else
+			{
+				Send(b, "OnDisable");
+			}
+		}
+
+		/// <summary>Sends Awake/OnEnable or OnDisable down the part of the hierarchy whose activity changed.</summary>
+		internal static void ActiveChanged(GameObject go, bool was)
+		{
+			if (go.inScene && !go.destroyed && go.activeInHierarchy != was)
+			{
+				Activate(go, !was);
+			}
+		}
+
+		static void Activate(GameObject go, bool active)
+		{
+			foreach (Component c in go.components.ToList())
+			{
+				if (active)
+				{
+					Awaken(c);
+				}
+				else if (c is MonoBehaviour b && b.enabled && b.awoken)
+				{
+					Send(b, "OnDisable");
+					StopCoroutines(it => it.owner == b);
+				}
+			}
+			foreach (Transform child in go.transform.children.ToList())
+			{
+				if (child.gameObject.activeSelfValue)
+				{
+					Activate(child.gameObject, active);
+				}
+			}
+		}
+
+		internal static void Destroy(Object obj)
+		{
+			if (!ReferenceEquals(obj, null) && !_toDestroy.Contains(obj))
+			{
+				_toDestroy.Add(obj);
+			}
+		}
+
+		static void DestroyNow(Object obj)
+		{
+			if (obj.destroyed)
+			{
+				return;
+			}
+			if (obj is GameObject go)
+			{
+				if (go.inScene && go.activeInHierarchy)
+				{
+					Activate(go, false);
+				}
+				End(go);
+				if (go.transform.parentValue != null)
+				{
+					go.transform.parentValue.children.Remove(go.transform);
+				}
+			}
+			else if (obj is Component c)
+			{
+				if (c is MonoBehaviour b && b.awoken && b.enabled && c.gameObject.activeInHierarchy)
+				{
+					Send(b, "OnDisable");
+				}
+				EndComponent(c);
+				c.gameObject.components.Remove(c);
+			}
+			else
+			{
+				obj.destroyed = true;
+			}
+		}
+
+		static void End(GameObject go)
+		{
+			foreach (Component c in go.components.ToList())
+			{
+				EndComponent(c);
+			}
+			foreach (Transform child in go.transform.children.ToList())
+			{
+				End(child.gameObject);
+			}
+			go.destroyed = true;
+			objects.Remove(go);
+		}
+
+		static void EndComponent(Component c)
+		{
+			if (c is MonoBehaviour b && b.awoken)
+			{
+				Send(b, "OnDestroy");
+				StopCoroutines(it => it.owner == b);
+			}
+			c.destroyed = true;
+		}
+
+		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
+		{
+			if (!owner.gameObject.activeInHierarchy)
+			{
+				Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
+				return null;
+			}
+			Coroutine co = new Coroutine { owner = owner, routine = routine };
+			_coroutines.Add(co);
+			Step(co);
+			return co;
+		}
+
+		internal static void StopCoroutines(Func<Coroutine, bool> which)
+		{
+			foreach (Coroutine co in _coroutines.Where(which))
+			{
+				co.done = true;
+			}
+		}
+
+		static void Step(Coroutine co)
+		{
+			bool more = false;
+			Call(() => more = co.routine.MoveNext());
+			if (!more)
+			{
+				co.done = true;
+				return;
+			}
+			object wait = co.routine.Current;
+			if (wait is IEnumerator nested)
+			{
+				wait = StartCoroutine(co.owner, nested);
+			}
+			co.wait = wait;
+			co.frame = frameCount;
+			if (wait is WaitForSeconds seconds)
+			{
+				co.until = Time.time + seconds.seconds;
+			}
+		}
+
+		static void Resume(bool endOfFrame)
+		{
+			foreach (Coroutine co in _coroutines.ToList())
+			{
+				if (co.done || co.owner.destroyed || !co.owner.gameObject.activeInHierarchy)
+				{
+					co.done = true;
+				}
+				else if (endOfFrame ? co.wait is WaitForEndOfFrame : Ready(co))
+				{
+					Step(co);
+				}
+			}
+			_coroutines.RemoveAll(it => it.done);
+		}
+
+		static bool Ready(Coroutine co)
+		{
+			if (co.wait is WaitForEndOfFrame)
+			{
+				return false;
+			}
+			if (co.wait is WaitForSeconds)
+			{
+				return Time.time >= co.until - 0.0001f;
+			}
+			if (co.wait is Coroutine child)
+			{
+				return child.done;
+			}
+			return frameCount > co.frame;
+		}
+	}
+}
+
+namespace UnityEngine
+{
+	using UnityEngine.StandIn;
+
+	public static class Time
+	{
+		public static float time
+		{
+			get { return (float)(Player.frameCount / 60.0); }
+		}
+
+		public static float deltaTime
+		{
+			get { return 1f / 60f; }
+		}
+
+		public static float realtimeSinceStartup
+		{
+			get { return time; }
+		}
+	}
+
+	public sealed class Coroutine
+	{
+		internal MonoBehaviour owner;
+		internal IEnumerator routine;
+		internal bool done;
+		internal object wait;
+		internal int frame;
+		internal float until;
+	}
+
+	public sealed class WaitForSeconds
+	{
+		internal readonly float seconds;
+
+		public WaitForSeconds(float seconds)
+		{
+			this.seconds = seconds;
+		}
+	}
+
+	public sealed class WaitForEndOfFrame
+	{
+	}
+
+	public static class Input
+	{
+		public static bool GetKeyDown(KeyCode key)
+		{
+			return Player.keysDown.Contains(key);
+		}
+	}
+
+	public enum KeyCode
+	{
+		None = 0,
+		Escape = 27
+	}
+}
