@@ -26,7 +26,7 @@ public static class Program
 			switch (words[0])
 			{
 				case "click":
-					Transform target = game.screenManager.canvas.GetComponentsInChildren<Transform>().FirstOrDefault(it => it.name == arg);
+					Transform target = game.screenManager.canvas.GetComponentsInChildren<Transform>().LastOrDefault(it => it.name == arg);
 					if (target == null)
 					{
 						Console.WriteLine("no active object " + arg);

@@ -50,8 +50,8 @@ public class ParentalGate : BaseScreen {
 	
 	int GetOrder(int number)
 	{
-		// Order for the length check: 7 gives 1, 42 gives 2, and 0 is set to 1.
-		return number == 0 ? 1 :  Mathf.CeilToInt((float)(System.Math.Log10(number) + Mathf.Epsilon));
+		// Order for the length check, the digit count: 7 gives 1, 10 and 42 give 2, and 0 is set to 1.
+		return number == 0 ? 1 :  (int)System.Math.Log10(number) + 1;
 	}
 	
 	protected override void OnAdd ()

@@ -47,6 +47,11 @@ namespace UnityEngine
 		{
 			Player.quitRequested = true;
 		}
+
+		public static void OpenURL(string url)
+		{
+			Console.Out.WriteLine("[url] " + url);
+		}
 	}
 
 	public static class QualitySettings
@@ -178,9 +183,13 @@ namespace UnityEngine.SceneManagement
 {
 	public static class SceneManager
 	{
+		/// <summary>The name of the scene last asked for.</summary>
+		internal static string lastLoad;
+
 		/// <summary>Scenes are not written, so every scene is empty; it is done on the next frame.</summary>
 		public static AsyncOperation LoadSceneAsync(string sceneName)
 		{
+			lastLoad = sceneName;
 			AsyncOperation load = new AsyncOperation { frame = Player.frameCount };
 			Player.loads.Add(load);
 			return load;

@@ -465,6 +465,22 @@ namespace UnityEngine
 	{
 	}
 
+	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
+	public sealed class RequireComponent : Attribute
+	{
+		public RequireComponent(Type requiredComponent)
+		{
+		}
+	}
+
+	[AttributeUsage(AttributeTargets.Method)]
+	public sealed class ContextMenu : Attribute
+	{
+		public ContextMenu(string itemName)
+		{
+		}
+	}
+
 	public class UnityException : Exception
 	{
 		public UnityException(string message) : base(message)

@@ -73,17 +73,33 @@ namespace UnityEngine.StandIn
 			_pendingKeys.Add(key);
 		}
 
-		/// <summary>Clicks an active object: an interactable Button's onClick.</summary>
+		/// <summary>Taps an active object: pointer down, up and click to its handlers, then an interactable Button's onClick.</summary>
 		public static void Click(GameObject go)
 		{
 			if (go == null || !go.activeInHierarchy)
 			{
 				return;
 			}
+			EventSystems.PointerEventData data = new EventSystems.PointerEventData();
+			Handle<EventSystems.IPointerDownHandler>(go, it => it.OnPointerDown(data));
+			Handle<EventSystems.IPointerUpHandler>(go, it => it.OnPointerUp(data));
+			Handle<EventSystems.IPointerClickHandler>(go, it => it.OnPointerClick(data));
 			UI.Button button = go.GetComponent<UI.Button>();
-			if (button != null && button.enabled && button.interactable)
+			if (button != null && button.enabled && button.interactable && go.activeInHierarchy)
 			{
 				Call(() => button.onClick.Invoke());
+			}
+		}
+
+		/// <summary>As the EventSystem does, only enabled handlers on an active object hear the event.</summary>
+		static void Handle<T>(GameObject go, Action<T> send)
+		{
+			foreach (Component c in go.components.ToList())
+			{
+				if (c is T handler && (!(c is Behaviour b) || b.enabled) && !c.destroyed && go.activeInHierarchy)
+				{
+					Call(() => send(handler));
+				}
 			}
 		}
 

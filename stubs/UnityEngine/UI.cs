@@ -74,6 +74,25 @@ namespace UnityEngine.EventSystems
 
 		public string verticalAxis { get; set; }
 	}
+
+	public class PointerEventData
+	{
+	}
+
+	public interface IPointerDownHandler
+	{
+		void OnPointerDown(PointerEventData eventData);
+	}
+
+	public interface IPointerUpHandler
+	{
+		void OnPointerUp(PointerEventData eventData);
+	}
+
+	public interface IPointerClickHandler
+	{
+		void OnPointerClick(PointerEventData eventData);
+	}
 }
 
 namespace UnityEngine.UI
@@ -101,6 +120,15 @@ namespace UnityEngine.UI
 
 	public class Graphic : UIBehaviour
 	{
+		[SerializeField]
+		Color m_Color = Color.white;
+
+		public Color color
+		{
+			get { return m_Color; }
+			set { m_Color = value; }
+		}
+
 		public RectTransform rectTransform
 		{
 			get { return transform as RectTransform; }

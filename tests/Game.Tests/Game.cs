@@ -4,6 +4,7 @@ using System.Linq;
 using Engine.Abstract;
 using UnityEngine;
 using UnityEngine.StandIn;
+using UnityEngine.UI;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -39,10 +40,10 @@ public static class Game
 		return GameController.Instance.screenManager.canvas.GetComponentInChildren<T>();
 	}
 
-	/// <summary>Clicks the active object of that name under the UI canvas, as the host does.</summary>
+	/// <summary>Clicks the active object of that name under the UI canvas (the topmost), as the host does.</summary>
 	public static void Click(string name)
 	{
-		Transform target = GameController.Instance.screenManager.canvas.GetComponentsInChildren<Transform>().First(it => it.name == name);
+		Transform target = GameController.Instance.screenManager.canvas.GetComponentsInChildren<Transform>().Last(it => it.name == name);
 		Player.Click(target.gameObject);
 		Player.Run(0.1f);
 	}
@@ -51,5 +52,45 @@ public static class Game
 	{
 		Player.Key(key);
 		Player.Run(0.1f);
+	}
+
+	/// <summary>The text of the topmost active label of that name under the UI canvas.</summary>
+	public static string Text(string name)
+	{
+		return GameController.Instance.screenManager.canvas.GetComponentsInChildren<Text>().Last(it => it.name == name).text;
+	}
+
+	/// <summary>The answer to the open parental gate's question ("7 X 7", "35 - 12"), worked out from its label.</summary>
+	public static int GateAnswer()
+	{
+		string[] q = Text("questionLabel").Split(' ');
+		int a = int.Parse(q[0]), b = int.Parse(q[2]);
+		return q[1] == "+" ? a + b : q[1] == "-" ? a - b : a * b;
+	}
+
+	/// <summary>Types a number on the parental gate's digit buttons.</summary>
+	public static void Type(int number)
+	{
+		foreach (char digit in number.ToString())
+		{
+			Click("Digit" + digit);
+		}
+	}
+
+	/// <summary>What the game writes to standard output while the action runs.</summary>
+	public static string Output(Action action)
+	{
+		TextWriter before = Console.Out;
+		StringWriter output = new StringWriter();
+		Console.SetOut(output);
+		try
+		{
+			action();
+		}
+		finally
+		{
+			Console.SetOut(before);
+		}
+		return output.ToString();
 	}
 }

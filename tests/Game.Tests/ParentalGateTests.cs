@@ -1,0 +1,50 @@
+using Xunit;
+using static ScreenIds.Screens;
+
+public class ParentalGateTests
+{
+	static EPopupBuyFullVersion OpenGate()
+	{
+		Game.Start();
+		Game.Click("btnPlay");
+		Game.Click("btnPurchase");
+		Game.Click("btnPurchase");
+		return Game.Screen<EPopupBuyFullVersion>();
+	}
+
+	[Fact]
+	public void AWrongAnswerAsksAgainAndARightOneActs()
+	{
+		EPopupBuyFullVersion popup = OpenGate();
+		int answer = Game.GateAnswer();
+		Game.Type(answer < 10 ? answer + 1 : answer - 10);
+		Assert.Equal(new[] { SCREEN_LEVEL_SELECTION, BUY_FULL_VERSION_POPUP, PARENT_GATE_POPUP }, Game.Screens());
+		Assert.Equal("0", Game.Text("answerLabel"));
+		Assert.True(popup.mainPanel.activeSelf);
+
+		Game.Type(Game.GateAnswer());
+		Assert.Equal(new[] { SCREEN_LEVEL_SELECTION, BUY_FULL_VERSION_POPUP }, Game.Screens());
+		Assert.True(popup.failPanel.activeSelf);
+	}
+
+	[Fact]
+	public void CloseLeavesWithoutActing()
+	{
+		EPopupBuyFullVersion popup = OpenGate();
+		Game.Click("closeButton");
+		Assert.Equal(new[] { SCREEN_LEVEL_SELECTION, BUY_FULL_VERSION_POPUP }, Game.Screens());
+		Assert.True(popup.mainPanel.activeSelf);
+	}
+
+	[Fact]
+	public void TenCanBeAnswered()
+	{
+		EPopupBuyFullVersion popup = OpenGate();
+		for (int i = 0; i < 1000 && Game.GateAnswer() != 10; i++)
+		{
+			Game.Screen<ParentalGate>().Refresh();
+		}
+		Game.Type(10);
+		Assert.True(popup.failPanel.activeSelf);
+	}
+}
