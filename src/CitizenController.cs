@@ -240,7 +240,7 @@ public class CitizenController : Engine.Map.PathMovingObject {
 		if (Path.Count > index) {
 			for (int i = index+1; i < Path.Count; ++i) {
 				var node = Path[i];
-				if (node.type == PathNodeType.Center) {
+				if (node.type == PathNodeType.INTERNAL) {
 					var point = node.pathElement.GetComponent<CitizenInteresPoint>();
 					if (point != null && point.PathNode == Path[i]) {
 						return point;

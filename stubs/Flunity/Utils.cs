@@ -1,4 +1,4 @@
-// Stand-in for Flunity's helpers: EventUtil, ArrayUtil and the object pool.
+// Stand-in for Flunity's helpers: EventUtil, RandomUtil, ArrayUtil and the object pool.
 using System;
 using System.Collections.Generic;
 
@@ -23,11 +23,47 @@ namespace Flunity.Utils
 		}
 	}
 
+	/// <summary>Draws from the engine's seeded random numbers, so runs repeat.</summary>
+	public static class RandomUtil
+	{
+		/// <summary>From min to max, both included.</summary>
+		public static int RandomInt(int min, int max)
+		{
+			return min + (int)Math.Floor(UnityEngine.Random.Next() * (max - min + 1));
+		}
+
+		public static float RandomFloat(float min, float max)
+		{
+			return min + (float)UnityEngine.Random.Next() * (max - min);
+		}
+
+		public static bool RandomBool()
+		{
+			return UnityEngine.Random.Next() < 0.5;
+		}
+	}
+
 	public static class ArrayUtil
 	{
 		public static int IndexOf<T>(this T[] array, T item)
 		{
 			return Array.IndexOf(array, item);
+		}
+
+		public static T PickRandom<T>(this IList<T> list)
+		{
+			return list[RandomUtil.RandomInt(0, list.Count - 1)];
+		}
+
+		public static void Shuffle<T>(this T[] array)
+		{
+			for (int i = array.Length - 1; i > 0; i--)
+			{
+				int j = RandomUtil.RandomInt(0, i);
+				T item = array[i];
+				array[i] = array[j];
+				array[j] = item;
+			}
 		}
 	}
 }

@@ -58,11 +58,66 @@ namespace UnityEngine
 		}
 	}
 
+	public enum WrapMode
+	{
+		Once = 1
+	}
+
+	public class AnimationState
+	{
+		internal float clipLength;
+
+		public float length
+		{
+			get { return clipLength; }
+		}
+
+		public float speed { get; set; } = 1f;
+
+		public float time { get; set; }
+	}
+
+	/// <summary>A legacy Animation plays its clip for the clip's length of game time.</summary>
 	public class Animation : Behaviour
 	{
 		[SerializeField]
 		AnimationClip m_Clip;
 		float _startTime = -1f;
+		readonly System.Collections.Generic.Dictionary<string, AnimationState> _states = new System.Collections.Generic.Dictionary<string, AnimationState>();
+
+		public WrapMode wrapMode { get; set; }
+
+		public AnimationState this[string name]
+		{
+			get
+			{
+				AnimationState state;
+				if (!_states.TryGetValue(name, out state))
+				{
+					state = new AnimationState { clipLength = m_Clip != null && m_Clip.name == name ? m_Clip.seconds : 0f };
+					_states[name] = state;
+				}
+				return state;
+			}
+		}
+
+		public void Stop()
+		{
+			_startTime = -1f;
+		}
+
+		public void Stop(string name)
+		{
+			Stop();
+		}
+
+		public void Rewind()
+		{
+			foreach (AnimationState state in _states.Values)
+			{
+				state.time = 0f;
+			}
+		}
 
 		public AnimationClip clip
 		{
@@ -79,6 +134,38 @@ namespace UnityEngine
 		{
 			_startTime = Time.time;
 			return m_Clip != null;
+		}
+	}
+}
+
+namespace UnityEngine
+{
+	/// <summary>State only: the last state played and the parameters set.</summary>
+	public class Animator : Behaviour
+	{
+		internal string state;
+		internal readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
+
+		public float speed { get; set; } = 1f;
+
+		public void Play(string stateName, int layer, float normalizedTime)
+		{
+			state = stateName;
+		}
+
+		public void SetBool(string name, bool value)
+		{
+			parameters[name] = value;
+		}
+
+		public void SetFloat(string name, float value)
+		{
+			parameters[name] = value;
+		}
+
+		public void SetTrigger(string name)
+		{
+			parameters[name] = true;
 		}
 	}
 }

@@ -96,6 +96,14 @@ namespace UnityEngine
 		}
 	}
 
+	public class ScriptableObject : Object
+	{
+	}
+
+	public class Sprite : Object
+	{
+	}
+
 	public sealed class GameObject : Object
 	{
 		internal readonly List<Component> components = new List<Component>();
@@ -178,6 +186,13 @@ namespace UnityEngine
 
 		public Component AddComponent(Type type)
 		{
+			foreach (RequireComponent required in type.GetCustomAttributes(typeof(RequireComponent), true))
+			{
+				if (!components.Any(required.type.IsInstanceOfType))
+				{
+					AddComponent(required.type);
+				}
+			}
 			Component component = (Component)Activator.CreateInstance(type, true);
 			Attach(component);
 			if (inScene && activeInHierarchy)
@@ -333,6 +348,8 @@ namespace UnityEngine
 		Vector3 m_LocalPosition;
 		[SerializeField]
 		Vector3 m_LocalScale = Vector3.one;
+		[SerializeField]
+		Quaternion m_LocalRotation;
 
 		public Vector3 localPosition
 		{
@@ -344,6 +361,24 @@ namespace UnityEngine
 		{
 			get { return m_LocalScale; }
 			set { m_LocalScale = value; }
+		}
+
+		public Quaternion localRotation
+		{
+			get { return m_LocalRotation; }
+			set { m_LocalRotation = value; }
+		}
+
+		/// <summary>Rotations keep their Euler angles; a child's add to its parent's.</summary>
+		public Quaternion rotation
+		{
+			get { return parentValue == null ? m_LocalRotation : Quaternion.Euler(parentValue.rotation.eulerAngles + m_LocalRotation.eulerAngles); }
+			set { m_LocalRotation = parentValue == null ? value : Quaternion.Euler(value.eulerAngles - parentValue.rotation.eulerAngles); }
+		}
+
+		public void Rotate(Vector3 eulers)
+		{
+			m_LocalRotation = Quaternion.Euler(m_LocalRotation.eulerAngles + eulers);
 		}
 
 		Vector3 lossyScale
@@ -371,6 +406,21 @@ namespace UnityEngine
 		public Transform GetChild(int index)
 		{
 			return children[index];
+		}
+
+		public Transform Find(string n)
+		{
+			Transform t = this;
+			foreach (string part in n.Split('/'))
+			{
+				t = t == null ? null : t.children.FirstOrDefault(it => it.name == part);
+			}
+			return t;
+		}
+
+		public Transform FindChild(string n)
+		{
+			return Find(n);
 		}
 
 		public void SetParent(Transform parent)
@@ -435,6 +485,14 @@ namespace UnityEngine
 		Vector2 m_AnchorMax;
 		[SerializeField]
 		Vector2 m_SizeDelta;
+		[SerializeField]
+		Vector2 m_AnchoredPosition;
+
+		public Vector2 anchoredPosition
+		{
+			get { return m_AnchoredPosition; }
+			set { m_AnchoredPosition = value; }
+		}
 
 		public Vector2 anchorMin
 		{
@@ -465,18 +523,38 @@ namespace UnityEngine
 	{
 	}
 
-	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
+	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true, Inherited = true)]
 	public sealed class RequireComponent : Attribute
 	{
+		internal readonly Type type;
+
 		public RequireComponent(Type requiredComponent)
+		{
+			type = requiredComponent;
+		}
+	}
+
+	public sealed class HideInInspector : Attribute
+	{
+	}
+
+	public sealed class ContextMenu : Attribute
+	{
+		public ContextMenu(string itemName)
 		{
 		}
 	}
 
-	[AttributeUsage(AttributeTargets.Method)]
-	public sealed class ContextMenu : Attribute
+	public sealed class RangeAttribute : Attribute
 	{
-		public ContextMenu(string itemName)
+		public RangeAttribute(float min, float max)
+		{
+		}
+	}
+
+	public sealed class TooltipAttribute : Attribute
+	{
+		public TooltipAttribute(string tooltip)
 		{
 		}
 	}

@@ -17,6 +17,12 @@ namespace UnityEngine.StandIn
 		internal static int frameCount;
 		internal static HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
 		static HashSet<KeyCode> _pendingKeys = new HashSet<KeyCode>();
+		internal static Vector3 pointer;
+		internal static bool pointerDown;
+		internal static bool pointerWasDown;
+		static Vector3 _pendingPointer;
+		static bool _pendingDown;
+		static Vector3 _lastPointer;
 		static readonly List<Coroutine> _coroutines = new List<Coroutine>();
 		static readonly List<Object> _toDestroy = new List<Object>();
 		static readonly Dictionary<(Type, string), MethodInfo> _messages = new Dictionary<(Type, string), MethodInfo>();
@@ -30,6 +36,10 @@ namespace UnityEngine.StandIn
 			frameCount++;
 			keysDown = _pendingKeys;
 			_pendingKeys = new HashSet<KeyCode>();
+			_lastPointer = pointer;
+			pointerWasDown = pointerDown;
+			pointer = _pendingPointer;
+			pointerDown = _pendingDown;
 			foreach (AsyncOperation load in loads.Where(it => it.frame < frameCount).ToList())
 			{
 				loads.Remove(load);
@@ -71,6 +81,26 @@ namespace UnityEngine.StandIn
 		public static void Key(KeyCode key)
 		{
 			_pendingKeys.Add(key);
+		}
+
+		/// <summary>Sets the pointer (mouse button 0 and touch 0) for the next frame: its screen position and whether it is down.</summary>
+		public static void Pointer(Vector3 position, bool down)
+		{
+			_pendingPointer = position;
+			_pendingDown = down;
+		}
+
+		internal static Touch[] touches
+		{
+			get
+			{
+				if (!pointerDown && !pointerWasDown)
+				{
+					return new Touch[0];
+				}
+				TouchPhase phase = !pointerDown ? TouchPhase.Ended : !pointerWasDown ? TouchPhase.Began : pointer != _lastPointer ? TouchPhase.Moved : TouchPhase.Stationary;
+				return new[] { new Touch { fingerId = 0, position = pointer, phase = phase } };
+			}
 		}
 
 		/// <summary>Taps an active object: pointer down, up and click to its handlers, then an interactable Button's onClick.</summary>
@@ -117,6 +147,8 @@ namespace UnityEngine.StandIn
 			_toDestroy.Clear();
 			_pendingKeys.Clear();
 			keysDown.Clear();
+			pointer = _pendingPointer = _lastPointer = Vector3.zero;
+			pointerDown = _pendingDown = pointerWasDown = false;
 			frameCount = 0;
 			quitRequested = false;
 			PlayerPrefs.Restart();
@@ -146,7 +178,7 @@ namespace UnityEngine.StandIn
 			}
 		}
 
-		internal static void Send(MonoBehaviour b, string message)
+		internal static void Send(MonoBehaviour b, string message, object argument = null)
 		{
 			MethodInfo method;
 			Type type = b.GetType();
@@ -154,13 +186,25 @@ namespace UnityEngine.StandIn
 			{
 				for (Type t = type; t != null && t != typeof(MonoBehaviour) && method == null; t = t.BaseType)
 				{
-					method = t.GetMethod(message, BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
+					method = t.GetMethods(BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).FirstOrDefault(it => it.Name == message && it.GetParameters().Length <= 1);
 				}
 				_messages[(type, message)] = method;
 			}
 			if (method != null)
 			{
-				Call(() => method.Invoke(b, null));
+				Call(() => method.Invoke(b, method.GetParameters().Length == 0 ? null : new[] { argument }));
+			}
+		}
+
+		/// <summary>Sends a message with its argument to every script on the object, as SendMessage does.</summary>
+		internal static void SendToObject(GameObject go, string message, object argument)
+		{
+			foreach (MonoBehaviour b in go.components.OfType<MonoBehaviour>().ToList())
+			{
+				if (!b.destroyed && b.awoken)
+				{
+					Send(b, message, argument);
+				}
 			}
 		}
 
@@ -443,6 +487,59 @@ namespace UnityEngine
 		{
 			return Player.keysDown.Contains(key);
 		}
+
+		public static float GetAxis(string axisName)
+		{
+			return 0f;
+		}
+
+		public static Vector3 mousePosition
+		{
+			get { return Player.pointer; }
+		}
+
+		public static bool GetMouseButton(int button)
+		{
+			return button == 0 && Player.pointerDown;
+		}
+
+		public static bool GetMouseButtonDown(int button)
+		{
+			return button == 0 && Player.pointerDown && !Player.pointerWasDown;
+		}
+
+		public static bool GetMouseButtonUp(int button)
+		{
+			return button == 0 && !Player.pointerDown && Player.pointerWasDown;
+		}
+
+		public static Touch[] touches
+		{
+			get { return Player.touches; }
+		}
+
+		public static int touchCount
+		{
+			get { return Player.touches.Length; }
+		}
+	}
+
+	public enum TouchPhase
+	{
+		Began,
+		Moved,
+		Stationary,
+		Ended,
+		Canceled
+	}
+
+	public struct Touch
+	{
+		public int fingerId { get; set; }
+
+		public Vector2 position { get; set; }
+
+		public TouchPhase phase { get; set; }
 	}
 
 	public enum KeyCode

@@ -36,6 +36,18 @@ namespace UnityEngine
 		}
 	}
 
+	/// <summary>Reads a JSON object into the type's serialized fields, inherited ones included.</summary>
+	public static class JsonUtility
+	{
+		public static T FromJson<T>(string json)
+		{
+			using (JsonDocument doc = JsonDocument.Parse(json))
+			{
+				return (T)Prefabs.Read(doc.RootElement, typeof(T), null);
+			}
+		}
+	}
+
 	internal static class Prefabs
 	{
 		static readonly Dictionary<string, Object> _loaded = new Dictionary<string, Object>();
@@ -158,7 +170,7 @@ namespace UnityEngine
 			property.SetValue(target, Read(value, property.PropertyType, root));
 		}
 
-		static object Read(JsonElement value, Type type, GameObject root)
+		internal static object Read(JsonElement value, Type type, GameObject root)
 		{
 			if (value.ValueKind == JsonValueKind.Null)
 			{
@@ -208,8 +220,11 @@ namespace UnityEngine
 			object result = Activator.CreateInstance(type, true);
 			foreach (JsonProperty p in value.EnumerateObject())
 			{
-				FieldInfo field = type.GetField(p.Name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-				field.SetValue(result, Read(p.Value, field.FieldType, root));
+				FieldInfo field = SerializedFields(type).FirstOrDefault(it => it.Name == p.Name);
+				if (field != null)
+				{
+					field.SetValue(result, Read(p.Value, field.FieldType, root));
+				}
 			}
 			return result;
 		}

@@ -63,6 +63,17 @@ namespace UnityEngine.EventSystems
 
 	public class EventSystem : UIBehaviour
 	{
+		/// <summary>Nothing is laid out, so the pointer is never over a UI element.</summary>
+		public bool IsPointerOverGameObject()
+		{
+			return false;
+		}
+
+		public bool IsPointerOverGameObject(int pointerId)
+		{
+			return false;
+		}
+
 		public bool sendNavigationEvents { get; set; }
 
 		public int pixelDragThreshold { get; set; }
@@ -137,6 +148,19 @@ namespace UnityEngine.UI
 
 	public class Image : Graphic
 	{
+		[SerializeField]
+		Sprite m_Sprite;
+
+		public Sprite sprite
+		{
+			get { return m_Sprite; }
+			set { m_Sprite = value; }
+		}
+
+		public void SetNativeSize()
+		{
+		}
+
 	}
 
 	public class Text : Graphic

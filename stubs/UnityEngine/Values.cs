@@ -292,5 +292,10 @@ namespace UnityEngine
 		{
 			return max > min ? _random.Next(min, max) : min;
 		}
+
+		internal static double Next()
+		{
+			return _random.NextDouble();
+		}
 	}
 }

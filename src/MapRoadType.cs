@@ -1,0 +1,18 @@
+/// <summary>
+/// The shape of a road tile; MapRoad builds its path nodes from it.
+/// </summary>
+public enum MapRoadType
+{
+	STRAIGHT_HORIZONTAL,
+	STRAIGHT_VERTICAL,
+	CORNER_TOP_LEFT,
+	CORNER_TOP_RIGHT,
+	CORNER_DOWN_LEFT,
+	CORNER_DOWN_RIGHT,
+	CROSSROADS_THREE_TOP,
+	CROSSROADS_THREE_DOWN,
+	CROSSROADS_THREE_LEFT,
+	CROSSROADS_THREE_RIGHT,
+	CROSSROADS_FOUR,
+	START
+}

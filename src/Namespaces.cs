@@ -1,0 +1,6 @@
+// Namespaces that the game's files import and that hold nothing.
+namespace Engine.Components.Minigame { }
+namespace Engine.GameLogic { }
+namespace Engine.Location.Tasks { }
+namespace Data.Passangers.Cook { }
+namespace TeltetecCommon { }

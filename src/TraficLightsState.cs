@@ -1,0 +1,9 @@
+/// <summary>
+/// The light a traffic light shows.
+/// </summary>
+public enum TraficLightsState
+{
+	GREEN,
+	YELLOW,
+	RED
+}
