@@ -45,6 +45,7 @@ public class CarController : PathMovingObject
 	private bool _moveFailed;
 	private MoveState _moveState = MoveState.IDLE;
 	private AudioClip _moveSound;
+	private GlobalSFXController _sfx;
 
 	/// <summary>
 	/// Runs at the end of the first frame: the bus stands on the road node nearest its centre.
@@ -215,13 +216,14 @@ public class CarController : PathMovingObject
 			return;
 		}
 		GameController game = MonoSingleton<GameController>.Instance;
+		_sfx = game.sfxController;
 		if (_moveSound != null)
 		{
-			game.sfxController.StopSound(_moveSound);
+			_sfx.StopSound(_moveSound);
 		}
 		_moveState = state;
 		_moveSound = state == MoveState.FORWARD ? game.sfxConfig.car_rides : state == MoveState.BACKWARD ? game.sfxConfig.car_rides_backward : game.sfxConfig.car_idle;
-		game.sfxController.PlaySound(_moveSound, LocationChanel(), true);
+		_sfx.PlaySound(_moveSound, LocationChanel(), true);
 	}
 
 	private UnityEngine.Audio.AudioMixerGroup LocationChanel()
@@ -229,11 +231,14 @@ public class CarController : PathMovingObject
 		return MonoSingleton<GameController>.Instance.audioMixerController.GetChanel(AudioMixerGroupType.LOCATION);
 	}
 
+	/// <summary>
+	/// The sound controller outlives the level, so the bus's sound is stopped with the bus.
+	/// </summary>
 	void OnDestroy()
 	{
-		if (_moveSound != null)
+		if (_sfx != null)
 		{
-			MonoSingleton<GameController>.Instance.sfxController.StopSound(_moveSound);
+			_sfx.StopSound(_moveSound);
 		}
 	}
 }

@@ -286,9 +286,9 @@ namespace UnityEngine
 	public class Collider2D : Behaviour
 	{
 		[SerializeField]
-		Vector2 m_Offset;
+		internal Vector2 m_Offset;
 		[SerializeField]
-		Vector2 m_Size = new Vector2(1f, 1f);
+		internal Vector2 m_Size = new Vector2(1f, 1f);
 
 		public Bounds bounds
 		{

@@ -1,0 +1,177 @@
+using System.Linq;
+using Engine.Car;
+using Engine.Location;
+using Engine.Map;
+using IsoTools;
+using UnityEngine;
+using UnityEngine.StandIn;
+
+/// <summary>
+/// A small level built in code as its scene would hold it: the camera with the iso world, the
+/// ground, a road of three straight tiles from (0, 2) to (12, 2) in iso units, the bus on its
+/// first tile and the location object. Start it from level selection, as the game does.
+/// </summary>
+public class Level
+{
+	public Camera camera;
+	public IsoWorld world;
+	public CarBus bus;
+	public GameLocationGO location;
+	public GameObject map;
+	public BusStop stopA;
+	public BusStop stopB;
+
+	public static Level Play(int levelID = 1, System.Action<UserInfo> profile = null)
+	{
+		GameController game = Game.Start();
+		game.userInfo.completedLevels = levelID - 1;
+		if (profile != null)
+		{
+			profile(game.userInfo);
+		}
+		Game.Click("btnPlay");
+		Game.Click("Level" + levelID);
+		Level level = new Level();
+		level.Build(levelID);
+		Player.Run(0.2f);
+		return level;
+	}
+
+	public static GameObject Make(string name, Transform parent, params System.Type[] components)
+	{
+		GameObject go = new GameObject(name);
+		go.SetActive(false);
+		if (parent != null)
+		{
+			go.transform.SetParent(parent, false);
+		}
+		foreach (System.Type type in components)
+		{
+			go.AddComponent(type);
+		}
+		return go;
+	}
+
+	public static T Iso<T>(string name, Transform parent, Vector3 position, Vector3 size) where T : Component
+	{
+		GameObject go = Make(name, parent, typeof(IsoObject), typeof(T));
+		go.GetComponent<IsoObject>().position = position;
+		go.GetComponent<IsoObject>().size = size;
+		go.SetActive(true);
+		return go.GetComponent<T>();
+	}
+
+	void Build(int levelID)
+	{
+		_ = GameController.Instance.screenManager.canvas;
+		GameObject cameraGO = Make("Main Camera", null, typeof(Camera), typeof(IsoWorld));
+		cameraGO.tag = "MainCamera";
+		camera = cameraGO.GetComponent<Camera>();
+		camera.orthographicSize = BoundsCorrectCamera.MIN_ZOOM;
+		world = cameraGO.GetComponent<IsoWorld>();
+		cameraGO.SetActive(true);
+
+		map = Make("map", null);
+		map.SetActive(true);
+		Iso<IsoBoxCollider>("ground", map.transform, new Vector3(-20, -20, -1), new Vector3(50, 50, 1)).gameObject.tag = BoundsCorrectCamera.LOCATION_BOUNDS_TAG;
+		GameObject roads = Make("roads", map.transform, typeof(RoadController));
+		for (int i = 0; i < 3; i++)
+		{
+			Iso<MapRoad>("road_" + i, roads.transform, new Vector3(4 * i, 0, 0), new Vector3(4, 4, 0)).roadType = MapRoadType.STRAIGHT_HORIZONTAL;
+		}
+		roads.SetActive(true);
+
+		GameObject templates = Make("templates", map.transform);
+		GameObject pupil = Make("pupil", templates.transform, typeof(Animator), typeof(Spine.Unity.SkeletonAnimator), typeof(PupilRenderer));
+		pupil.GetComponent<Spine.Unity.SkeletonAnimator>().skins.AddRange(new[] { "char1Body2", "char3Body4" });
+		pupil.GetComponent<PupilRenderer>().unityAnimator = pupil.GetComponent<Animator>();
+		pupil.GetComponent<PupilRenderer>().sceletonAnimator = pupil.GetComponent<Spine.Unity.SkeletonAnimator>();
+		pupil.SetActive(true);
+		stopA = Stop("a", new Vector3(9, 2.5f, 0), pupil);
+		stopB = Stop("b", new Vector3(1, 2.5f, 0), pupil);
+
+		GameObject busGO = Make("bus", null, typeof(IsoObject), typeof(IsoBoxCollider), typeof(IsoRigidbody), typeof(CarBus), typeof(CarMouseFollowInput), typeof(Car3dView));
+		busGO.tag = LayersAndTags.TAGS.CAR.GetStringValue();
+		busGO.GetComponent<IsoObject>().position = new Vector3(5, 1, 0);
+		busGO.GetComponent<IsoObject>().size = new Vector3(2, 2, 1);
+		busGO.GetComponent<CarMouseFollowInput>().sensitivity = 0.5f;
+		Car3dView view = busGO.GetComponent<Car3dView>();
+		view.viewGO = Make("view", busGO.transform);
+		foreach (string skin in GameController.Instance.userInfo.busSkinsNamesId.Values)
+		{
+			Make("bus_skin_" + skin, view.viewGO.transform).SetActive(true);
+		}
+		view.viewGO.SetActive(true);
+		view.backLights = Make("backLights", busGO.transform);
+		view.selectSpite = Make("select", busGO.transform);
+		bus = busGO.GetComponent<CarBus>();
+		busGO.SetActive(true);
+
+		GameObject locationGO = Make("location", null, typeof(GameLocationGO));
+		locationGO.GetComponent<LocationCameraController>().locationCamera = camera;
+		location = locationGO.GetComponent<GameLocationGO>();
+		location.levelID = levelID;
+		location.isoWorld = world;
+		GameObject bounds = Make("bounds", locationGO.transform, typeof(BoxCollider2D));
+		bounds.GetComponent<BoxCollider2D>().m_Size = new Vector2(80, 60);
+		bounds.SetActive(true);
+		location.locationBounds = bounds.GetComponent<BoxCollider2D>();
+		location.roadArrow = Make("roadArrow", map.transform, typeof(IsoObject));
+		locationGO.SetActive(true);
+	}
+
+	/// <summary>A bus stop beside the road; its passengers come from Resources/BusStopConfigs/JSONs/test_NAME.json.</summary>
+	BusStop Stop(string name, Vector3 position, GameObject pupilRenderer)
+	{
+		GameObject go = Make("stop_" + name, map.transform, typeof(IsoObject), typeof(IsoBoxCollider), typeof(PassangerRendererFactory), typeof(BusStop));
+		go.tag = LayersAndTags.TAGS.BUS_STOP.GetStringValue();
+		go.GetComponent<IsoObject>().position = position;
+		go.GetComponent<IsoObject>().size = new Vector3(2, 2, 1);
+		go.GetComponent<IsoBoxCollider>().isTrigger = true;
+		go.GetComponent<PassangerRendererFactory>().pupilRendererPref = pupilRenderer;
+		BusStop stop = go.GetComponent<BusStop>();
+		stop.locationName = "test";
+		stop.stationName = name;
+		stop.rendererPositions = Enumerable.Range(0, 8).Select(i => Make("place_" + i, go.transform).transform).ToArray();
+		foreach (Transform place in stop.rendererPositions)
+		{
+			place.gameObject.SetActive(true);
+		}
+		go.SetActive(true);
+		return stop;
+	}
+
+	/// <summary>The screen point where an iso point stands.</summary>
+	public Vector3 ScreenOf(Vector3 iso)
+	{
+		return camera.WorldToScreenPoint(world.IsoToScreen(iso));
+	}
+
+	/// <summary>Presses at an iso point, drags to the others and lets go, a few frames at each.</summary>
+	public void Drag(params Vector3[] isoPoints)
+	{
+		foreach (Vector3 iso in isoPoints)
+		{
+			Player.Pointer(ScreenOf(iso), true);
+			Player.Run(0.1f);
+		}
+		Player.Pointer(ScreenOf(isoPoints.Last()), false);
+		Player.Run(0.1f);
+	}
+
+	/// <summary>Holds the pointer at an iso point for that long.</summary>
+	public void Hold(Vector3 iso, float seconds)
+	{
+		Player.Pointer(ScreenOf(iso), true);
+		Player.Run(seconds);
+	}
+
+	/// <summary>Lets go, and waits out the second of real time (DateTime.Now) that the map's scroll keeps the camera after a touch.</summary>
+	public void Release()
+	{
+		Player.Pointer(Input.mousePosition, false);
+		Player.Run(0.1f);
+		System.Threading.Thread.Sleep(1100);
+		Player.Run(0.1f);
+	}
+}
