@@ -64,7 +64,7 @@ public static class Program
 			Console.WriteLine("[" + screen.screenId + "]");
 			foreach (Selectable control in screen.GetComponentsInChildren<Selectable>())
 			{
-				Console.WriteLine("  " + (control is Toggle ? "toggle " : "button ") + control.name + (control.interactable ? string.Empty : " (not interactable)"));
+				Console.WriteLine("  " + (control is Toggle toggle ? "toggle " + control.name + (toggle.isOn ? " (on)" : " (off)") : "button " + control.name) + (control.interactable ? string.Empty : " (not interactable)"));
 			}
 			foreach (Text text in screen.GetComponentsInChildren<Text>())
 			{

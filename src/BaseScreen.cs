@@ -184,6 +184,20 @@ public class BaseScreen : MonoBehaviour {
 	}
 
 
+	/**
+	 * Hooks the toggle's change, with the click sound, and hands it to Enable/DisableScreenButtons.
+	 */
+	protected void RegisterToggle(Toggle toggle, Action<bool> action)
+	{
+		toggle.onValueChanged.AddListener(isOn =>
+		{
+			GameController.Instance.PlayClickSound();
+			action(isOn);
+		});
+		_screenToggles.Add(toggle);
+	}
+
+
 	protected void EnableScreenButtons()
 	{
 		int len = _screenButtons.Count;

@@ -192,7 +192,7 @@ public class EScreenBusMarket : BaseScreen
     {
         // Returns to the screen that opened the shop, except from in-game or when there is none,
         // when it goes to the main menu.
-        if (_previousScreenId != ScreenIds.Screens.NONE &&
+        if (_previousScreenId != ScreenIds.Screens.NULL &&
             _previousScreenId != ScreenIds.Screens.SCREEN_INGAME)
         {
             GameController.Instance.screenManager.ShowScreen(_previousScreenId);
@@ -264,7 +264,7 @@ public class EScreenBusMarket : BaseScreen
             btnBuyBus.gameObject.SetActive(false);
             btnSelectBus.gameObject.SetActive(false);
             selectedBusArrow.SetActive(false);
-            selectedBusArrow.SetActive(false);
+            fullVersionPanel.SetActive(false);
         }
         _busCostText.text = GameController.Instance.userInfo.SkinPrice(_currentSkin).ToString();
     }

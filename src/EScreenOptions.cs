@@ -17,6 +17,8 @@ public class EScreenOptions : BaseScreen
         UpdateUserMusicSfx();
 
         RegisterButton(btnBack, OnExit);
+        RegisterToggle(toggleMusic, Music);
+        RegisterToggle(toggleSfx, Sfx);
 
         base.OnAdd();
     }
@@ -28,6 +30,8 @@ public class EScreenOptions : BaseScreen
 
     void UpdateUserMusicSfx()
     {
+        toggleMusic.isOn = MonoSingleton<GameController>.Instance.userInfo.hasMusic;
+        toggleSfx.isOn = MonoSingleton<GameController>.Instance.userInfo.hasSounds;
     }
 
     /// <summary>

@@ -40,6 +40,11 @@ public class GameController : Engine.Abstract.MonoSingleton<GameController>
         audioMixerController.mixer = sfxConfig.mixer;
         sfxController.musicChanel = audioMixerController.GetChanel(AudioMixerGroupType.MUSIC);
         sfxController.defaultChanel = audioMixerController.GetChanel(AudioMixerGroupType.UI_SOUNDS);
+        // The music plays from the start while the player has it on.
+        if (userInfo.hasMusic)
+        {
+            sfxController.PlayMusic(sfxConfig.main_music);
+        }
 
 	    LumberjackFigure.Init();
         LumberjackFiguresForm.Init();

@@ -143,4 +143,9 @@ public class GlobalSFXController : MonoBehaviour
         if (!_musicAs.audioSource.isPlaying)
             _musicAs.audioSource.Play();
     }
+
+    public void StopMusic()
+    {
+        _musicAs.audioSource.Stop();
+    }
 }

@@ -179,7 +179,18 @@ public class UserInfo
 	public bool hasMusic
 	{
 		get { return _hasMusic; }
-		set { _hasMusic = value; }
+		set
+		{
+			_hasMusic = value;
+			if (_hasMusic)
+			{
+				GameController.Instance.sfxController.PlayMusic(GameController.Instance.sfxConfig.main_music);
+			}
+			else
+			{
+				GameController.Instance.sfxController.StopMusic();
+			}
+		}
 	}
 
 	public bool hasSounds

@@ -29,6 +29,11 @@ namespace Flunity.Utils
 		{
 			return Array.IndexOf(array, item);
 		}
+
+		public static bool Contains<T>(this T[] array, T item)
+		{
+			return Array.IndexOf(array, item) >= 0;
+		}
 	}
 }
 

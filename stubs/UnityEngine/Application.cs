@@ -59,6 +59,17 @@ namespace UnityEngine
 		public static int vSyncCount { get; set; }
 	}
 
+	/// <summary>The desktop player's window, 1024x768.</summary>
+	public static class Screen
+	{
+		internal const int pixelHeight = 768;
+
+		public static int width
+		{
+			get { return 1024; }
+		}
+	}
+
 	public static class Debug
 	{
 		public static void Log(object message)

@@ -1,4 +1,4 @@
-// Stand-in for Unity's audio and legacy animation: state only, no sound output. A source plays its
+// Stand-in for Unity's audio, legacy animation and particles: state only, no sound output. A source plays its
 // clip for the clip's length of game time (blank clips are empty); the AudioMixer asset has its
 // groups by path, snapshots by name and exposed floats.
 using System.Collections.Generic;
@@ -75,10 +75,28 @@ namespace UnityEngine
 			get { return _startTime >= 0 && m_Clip != null && Time.time < _startTime + m_Clip.seconds; }
 		}
 
+		public WrapMode wrapMode { get; set; }
+
 		public bool Play()
 		{
 			_startTime = Time.time;
 			return m_Clip != null;
+		}
+	}
+
+	public enum WrapMode
+	{
+		Default = 0,
+		Once = 1
+	}
+
+	public class ParticleSystem : Component
+	{
+		internal bool isPlaying;
+
+		public void Play()
+		{
+			isPlaying = true;
 		}
 	}
 }

@@ -333,6 +333,7 @@ namespace UnityEngine
 		Vector3 m_LocalPosition;
 		[SerializeField]
 		Vector3 m_LocalScale = Vector3.one;
+		internal Vector3 localEulerAngles;
 
 		public Vector3 localPosition
 		{
@@ -346,7 +347,7 @@ namespace UnityEngine
 			set { m_LocalScale = value; }
 		}
 
-		Vector3 lossyScale
+		internal Vector3 lossyScale
 		{
 			get { return parentValue == null ? m_LocalScale : Vector3.Scale(parentValue.lossyScale, m_LocalScale); }
 		}
@@ -371,6 +372,18 @@ namespace UnityEngine
 		public Transform GetChild(int index)
 		{
 			return children[index];
+		}
+
+		/// <summary>The direct child of that name, or null.</summary>
+		public Transform FindChild(string n)
+		{
+			return children.FirstOrDefault(it => it.name == n);
+		}
+
+		/// <summary>Turns by the given Euler angles; the stand-in keeps them summed, as nothing is drawn.</summary>
+		public void Rotate(Vector3 eulers)
+		{
+			localEulerAngles = localEulerAngles + eulers;
 		}
 
 		public void SetParent(Transform parent)
@@ -435,6 +448,20 @@ namespace UnityEngine
 		Vector2 m_AnchorMax;
 		[SerializeField]
 		Vector2 m_SizeDelta;
+		[SerializeField]
+		Vector2 m_AnchoredPosition;
+
+		public Vector2 anchoredPosition
+		{
+			get { return m_AnchoredPosition; }
+			set { m_AnchoredPosition = value; }
+		}
+
+		/// <summary>Around the centre pivot, sized by sizeDelta as for anchors that meet at a point.</summary>
+		public Rect rect
+		{
+			get { return new Rect(-m_SizeDelta.x / 2f, -m_SizeDelta.y / 2f, m_SizeDelta.x, m_SizeDelta.y); }
+		}
 
 		public Vector2 anchorMin
 		{
@@ -477,6 +504,14 @@ namespace UnityEngine
 	public sealed class ContextMenu : Attribute
 	{
 		public ContextMenu(string itemName)
+		{
+		}
+	}
+
+	[AttributeUsage(AttributeTargets.Field)]
+	public sealed class TooltipAttribute : Attribute
+	{
+		public TooltipAttribute(string tooltip)
 		{
 		}
 	}

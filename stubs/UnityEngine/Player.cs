@@ -17,6 +17,10 @@ namespace UnityEngine.StandIn
 		internal static int frameCount;
 		internal static HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
 		static HashSet<KeyCode> _pendingKeys = new HashSet<KeyCode>();
+		internal static Vector3 pointer;
+		internal static bool pointerDown;
+		internal static bool pointerWasDown;
+		static bool _pendingDown;
 		static readonly List<Coroutine> _coroutines = new List<Coroutine>();
 		static readonly List<Object> _toDestroy = new List<Object>();
 		static readonly Dictionary<(Type, string), MethodInfo> _messages = new Dictionary<(Type, string), MethodInfo>();
@@ -30,6 +34,8 @@ namespace UnityEngine.StandIn
 			frameCount++;
 			keysDown = _pendingKeys;
 			_pendingKeys = new HashSet<KeyCode>();
+			pointerWasDown = pointerDown;
+			pointerDown = _pendingDown;
 			foreach (AsyncOperation load in loads.Where(it => it.frame < frameCount).ToList())
 			{
 				loads.Remove(load);
@@ -73,7 +79,14 @@ namespace UnityEngine.StandIn
 			_pendingKeys.Add(key);
 		}
 
-		/// <summary>Taps an active object: pointer down, up and click to its handlers, then an interactable Button's onClick.</summary>
+		/// <summary>Sets the pointer's screen position, and whether it is down from the next frame.</summary>
+		public static void Pointer(Vector3 position, bool down)
+		{
+			pointer = position;
+			_pendingDown = down;
+		}
+
+		/// <summary>Taps an active object: pointer down, up and click to its handlers, then an interactable Button's onClick or Toggle's flip.</summary>
 		public static void Click(GameObject go)
 		{
 			if (go == null || !go.activeInHierarchy)
@@ -88,6 +101,11 @@ namespace UnityEngine.StandIn
 			if (button != null && button.enabled && button.interactable && go.activeInHierarchy)
 			{
 				Call(() => button.onClick.Invoke());
+			}
+			UI.Toggle toggle = go.GetComponent<UI.Toggle>();
+			if (toggle != null && toggle.enabled && toggle.interactable && go.activeInHierarchy)
+			{
+				Call(() => toggle.isOn = !toggle.isOn);
 			}
 		}
 
@@ -117,6 +135,7 @@ namespace UnityEngine.StandIn
 			_toDestroy.Clear();
 			_pendingKeys.Clear();
 			keysDown.Clear();
+			pointerDown = pointerWasDown = _pendingDown = false;
 			frameCount = 0;
 			quitRequested = false;
 			PlayerPrefs.Restart();
@@ -442,6 +461,22 @@ namespace UnityEngine
 		public static bool GetKeyDown(KeyCode key)
 		{
 			return Player.keysDown.Contains(key);
+		}
+
+		/// <summary>The pointer is mouse button 0.</summary>
+		public static bool GetMouseButton(int button)
+		{
+			return button == 0 && Player.pointerDown;
+		}
+
+		public static bool GetMouseButtonDown(int button)
+		{
+			return button == 0 && Player.pointerDown && !Player.pointerWasDown;
+		}
+
+		public static Vector3 mousePosition
+		{
+			get { return Player.pointer; }
 		}
 	}
 

@@ -22,12 +22,39 @@ namespace UnityEngine
 		public bool overrideSorting { get; set; }
 
 		public int sortingOrder { get; set; }
+
+		/// <summary>Nothing is laid out or drawn, so there is nothing to update.</summary>
+		public static void ForceUpdateCanvases()
+		{
+		}
+	}
+
+	public class Texture : Object
+	{
+		public int width { get; set; }
+
+		public int height { get; set; }
+	}
+
+	public class Texture2D : Texture
+	{
+	}
+
+	/// <summary>Art is blank: a sprite is its name.</summary>
+	public class Sprite : Object
+	{
+		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit)
+		{
+			return new Sprite { name = texture.name };
+		}
 	}
 }
 
 namespace UnityEngine.Events
 {
 	public delegate void UnityAction();
+
+	public delegate void UnityAction<T0>(T0 arg0);
 
 	[Serializable]
 	public class UnityEvent
@@ -50,6 +77,26 @@ namespace UnityEngine.Events
 			foreach (UnityAction call in _listeners.ToArray())
 			{
 				call();
+			}
+		}
+	}
+
+	[Serializable]
+	public class UnityEvent<T0>
+	{
+		[NonSerialized]
+		List<UnityAction<T0>> _listeners = new List<UnityAction<T0>>();
+
+		public void AddListener(UnityAction<T0> call)
+		{
+			_listeners.Add(call);
+		}
+
+		public void Invoke(T0 arg0)
+		{
+			foreach (UnityAction<T0> call in _listeners.ToArray())
+			{
+				call(arg0);
 			}
 		}
 	}
@@ -137,6 +184,7 @@ namespace UnityEngine.UI
 
 	public class Image : Graphic
 	{
+		public Sprite sprite { get; set; }
 	}
 
 	public class Text : Graphic
@@ -181,6 +229,49 @@ namespace UnityEngine.UI
 	}
 
 	public class Toggle : Selectable
+	{
+		[Serializable]
+		public class ToggleEvent : UnityEvent<bool>
+		{
+		}
+
+		[SerializeField]
+		bool m_IsOn;
+		[SerializeField]
+		ToggleEvent m_OnValueChanged = new ToggleEvent();
+
+		/// <summary>A change calls onValueChanged.</summary>
+		public bool isOn
+		{
+			get { return m_IsOn; }
+			set
+			{
+				if (m_IsOn != value)
+				{
+					m_IsOn = value;
+					m_OnValueChanged.Invoke(value);
+				}
+			}
+		}
+
+		public ToggleEvent onValueChanged
+		{
+			get { return m_OnValueChanged; }
+			set { m_OnValueChanged = value; }
+		}
+	}
+
+	/// <summary>State only: nothing is laid out, so the content does not move.</summary>
+	public class ScrollRect : UIBehaviour
+	{
+		public bool horizontal { get; set; }
+
+		public bool inertia { get; set; }
+
+		public float horizontalNormalizedPosition { get; set; }
+	}
+
+	public class HorizontalLayoutGroup : UIBehaviour
 	{
 	}
 }

@@ -1,5 +1,5 @@
-// Stand-in for Unity's value types: Vector2, Vector3, Color and Color32, and Random (seeded the
-// same at every start, so runs repeat).
+// Stand-in for Unity's value types: Vector2, Vector3, Rect, Color and Color32, Mathf, and Random
+// (seeded the same at every start, so runs repeat).
 using System;
 
 namespace UnityEngine
@@ -222,6 +222,29 @@ namespace UnityEngine
 	}
 
 	[Serializable]
+	public struct Rect
+	{
+		float m_XMin;
+		float m_YMin;
+		float m_Width;
+		float m_Height;
+
+		public Rect(float x, float y, float width, float height)
+		{
+			m_XMin = x;
+			m_YMin = y;
+			m_Width = width;
+			m_Height = height;
+		}
+
+		public float width
+		{
+			get { return m_Width; }
+			set { m_Width = value; }
+		}
+	}
+
+	[Serializable]
 	public struct Color
 	{
 		public float r;
@@ -276,6 +299,32 @@ namespace UnityEngine
 			this.g = g;
 			this.b = b;
 			this.a = a;
+		}
+	}
+
+	public static class Mathf
+	{
+		public static readonly float Epsilon = float.Epsilon;
+
+		public static float Clamp(float value, float min, float max)
+		{
+			return value < min ? min : value > max ? max : value;
+		}
+
+		public static int Clamp(int value, int min, int max)
+		{
+			return value < min ? min : value > max ? max : value;
+		}
+
+		public static float Lerp(float a, float b, float t)
+		{
+			return a + (b - a) * Math.Clamp(t, 0f, 1f);
+		}
+
+		/// <summary>1 for zero and above, -1 below.</summary>
+		public static float Sign(float f)
+		{
+			return f >= 0f ? 1f : -1f;
 		}
 	}
 
