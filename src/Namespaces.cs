@@ -1,6 +1,8 @@
 // Namespaces that the game's files import and that hold nothing.
 namespace Engine.Components.Minigame { }
+namespace Engine.Event_System.UI_Events { }
 namespace Engine.GameLogic { }
 namespace Engine.Location.Tasks { }
 namespace Data.Passangers.Cook { }
+namespace Statistics { }
 namespace TeltetecCommon { }

@@ -65,6 +65,11 @@ namespace Flunity.Utils
 				array[j] = item;
 			}
 		}
+
+		public static bool Contains<T>(this T[] array, T item)
+		{
+			return Array.IndexOf(array, item) >= 0;
+		}
 	}
 }
 

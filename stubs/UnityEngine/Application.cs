@@ -59,6 +59,7 @@ namespace UnityEngine
 		public static int vSyncCount { get; set; }
 	}
 
+	/// <summary>The desktop player's window, 1024x768.</summary>
 	public static class Debug
 	{
 		public static void Log(object message)

@@ -100,10 +100,6 @@ namespace UnityEngine
 	{
 	}
 
-	public class Sprite : Object
-	{
-	}
-
 	public sealed class GameObject : Object
 	{
 		internal readonly List<Component> components = new List<Component>();
@@ -381,7 +377,7 @@ namespace UnityEngine
 			m_LocalRotation = Quaternion.Euler(m_LocalRotation.eulerAngles + eulers);
 		}
 
-		Vector3 lossyScale
+		internal Vector3 lossyScale
 		{
 			get { return parentValue == null ? m_LocalScale : Vector3.Scale(parentValue.lossyScale, m_LocalScale); }
 		}
@@ -492,6 +488,12 @@ namespace UnityEngine
 		{
 			get { return m_AnchoredPosition; }
 			set { m_AnchoredPosition = value; }
+		}
+
+		/// <summary>Around the centre pivot, sized by sizeDelta as for anchors that meet at a point.</summary>
+		public Rect rect
+		{
+			get { return new Rect(-m_SizeDelta.x / 2f, -m_SizeDelta.y / 2f, m_SizeDelta.x, m_SizeDelta.y); }
 		}
 
 		public Vector2 anchorMin

@@ -103,7 +103,7 @@ namespace UnityEngine.StandIn
 			}
 		}
 
-		/// <summary>Taps an active object: pointer down, up and click to its handlers, then an interactable Button's onClick.</summary>
+		/// <summary>Taps an active object: pointer down, up and click to its handlers, then an interactable Button's onClick or Toggle's flip.</summary>
 		public static void Click(GameObject go)
 		{
 			if (go == null || !go.activeInHierarchy)
@@ -118,6 +118,11 @@ namespace UnityEngine.StandIn
 			if (button != null && button.enabled && button.interactable && go.activeInHierarchy)
 			{
 				Call(() => button.onClick.Invoke());
+			}
+			UI.Toggle toggle = go.GetComponent<UI.Toggle>();
+			if (toggle != null && toggle.enabled && toggle.interactable && go.activeInHierarchy)
+			{
+				Call(() => toggle.isOn = !toggle.isOn);
 			}
 		}
 

@@ -1,5 +1,5 @@
-// Stand-in for Unity's value types: Vector2, Vector3, Color and Color32, and Random (seeded the
-// same at every start, so runs repeat).
+// Stand-in for Unity's value types: Vector2, Vector3, Color and Color32, and Random
+// (seeded the same at every start, so runs repeat).
 using System;
 
 namespace UnityEngine

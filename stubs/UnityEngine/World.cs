@@ -64,6 +64,12 @@ namespace UnityEngine
 			return new Vector3(center.x + (position.x - 0.5f * pixelWidth) * unitsPerPixel, center.y + (position.y - 0.5f * pixelHeight) * unitsPerPixel, center.z + position.z);
 		}
 
+		/// <summary>Looks along +z.</summary>
+		public Ray ScreenPointToRay(Vector3 pos)
+		{
+			return new Ray(ScreenToWorldPoint(new Vector3(pos.x, pos.y, 0f)), new Vector3(0f, 0f, 1f));
+		}
+
 		public Vector3 WorldToScreenPoint(Vector3 position)
 		{
 			Vector3 center = transform.position;
@@ -272,14 +278,34 @@ namespace UnityEngine
 		}
 	}
 
-	/// <summary>A box in world space; IsoTools' colliders set where it stands.</summary>
+	/// <summary>A box in world space around its transform; IsoTools' colliders set where it stands instead.</summary>
 	public class BoxCollider : Collider
 	{
 		internal Func<Bounds> source;
+		[SerializeField]
+		Vector3 m_Center;
+		[SerializeField]
+		Vector3 m_Size = Vector3.one;
+
+		public Vector3 center
+		{
+			get { return m_Center; }
+			set { m_Center = value; }
+		}
+
+		public Vector3 size
+		{
+			get { return m_Size; }
+			set { m_Size = value; }
+		}
 
 		internal override Bounds worldBounds
 		{
-			get { return source != null ? source() : base.worldBounds; }
+			get
+			{
+				Vector3 scale = transform.lossyScale;
+				return source != null ? source() : new Bounds(transform.position + Vector3.Scale(scale, m_Center), Vector3.Scale(scale, m_Size));
+			}
 		}
 	}
 
