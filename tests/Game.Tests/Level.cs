@@ -8,8 +8,9 @@ using UnityEngine.StandIn;
 
 /// <summary>
 /// A small level built in code as its scene would hold it: the camera with the iso world, the
-/// ground, a road of three straight tiles from (0, 2) to (12, 2) in iso units, the bus on its
-/// first tile and the location object. Start it from level selection, as the game does.
+/// ground, a road of four straight tiles from (0, 2) to (16, 2) in iso units with stop b at x 2,
+/// the bus at x 6, stop a at x 10 and a gas station at x 14 beside it, and the location object.
+/// Start it from level selection, as the game does.
 /// </summary>
 public class Level
 {
@@ -20,6 +21,7 @@ public class Level
 	public GameObject map;
 	public BusStop stopA;
 	public BusStop stopB;
+	public GasStation gasStation;
 
 	public static Level Play(int levelID = 1, System.Action<UserInfo> profile = null)
 	{
@@ -75,7 +77,7 @@ public class Level
 		map.SetActive(true);
 		Iso<IsoBoxCollider>("ground", map.transform, new Vector3(-20, -20, -1), new Vector3(50, 50, 1)).gameObject.tag = BoundsCorrectCamera.LOCATION_BOUNDS_TAG;
 		GameObject roads = Make("roads", map.transform, typeof(RoadController));
-		for (int i = 0; i < 3; i++)
+		for (int i = 0; i < 4; i++)
 		{
 			Iso<MapRoad>("road_" + i, roads.transform, new Vector3(4 * i, 0, 0), new Vector3(4, 4, 0)).roadType = MapRoadType.STRAIGHT_HORIZONTAL;
 		}
@@ -89,6 +91,8 @@ public class Level
 		pupil.SetActive(true);
 		stopA = Stop("a", new Vector3(9, 2.5f, 0), pupil);
 		stopB = Stop("b", new Vector3(1, 2.5f, 0), pupil);
+		gasStation = Iso<GasStation>("gasStation", map.transform, new Vector3(13, 2.5f, 0), new Vector3(2, 2, 1));
+		gasStation.tag = LayersAndTags.TAGS.GAS_STATION.GetStringValue();
 
 		GameObject busGO = Make("bus", null, typeof(IsoObject), typeof(IsoBoxCollider), typeof(IsoRigidbody), typeof(CarBus), typeof(CarMouseFollowInput), typeof(Car3dView));
 		busGO.tag = LayersAndTags.TAGS.CAR.GetStringValue();

@@ -41,21 +41,21 @@ public class LevelTests
 		car.onTyingMoveWhitoutRoad += () => offRoad++;
 
 		level.Hold(car.position, 0.1f);
-		level.Hold(new Vector3(20, 2, 0), 3f);
+		level.Hold(new Vector3(24, 2, 0), 3f);
 		Assert.Equal(1, selected);
-		Assert.Equal(new Vector3(12, 2, 0), car.position);
+		Assert.Equal(new Vector3(16, 2, 0), car.position);
 		Assert.Equal(1, offRoad);
 
 		level.Release();
 		level.Hold(car.position, 0.1f);
-		level.Hold(new Vector3(12, 9, 0), 0.5f);
-		Assert.Equal(new Vector3(12, 2, 0), car.position);
+		level.Hold(new Vector3(16, 9, 0), 0.5f);
+		Assert.Equal(new Vector3(16, 2, 0), car.position);
 		Assert.Equal(2, offRoad);
 
 		level.Release();
 		level.Hold(car.position, 0.1f);
 		level.Hold(new Vector3(4, 2, 0), 0.5f);
-		Assert.True(car.position.x < 12 && car.position.x > 4);
+		Assert.True(car.position.x < 16 && car.position.x > 4);
 		Assert.True(level.bus.GetComponent<Engine.Car.Car3dView>().backLights.activeSelf);
 		level.Release();
 		float stopped = car.position.x;
