@@ -4,5 +4,7 @@ namespace Engine.Event_System.UI_Events { }
 namespace Engine.GameLogic { }
 namespace Engine.Location.Tasks { }
 namespace Data.Passangers.Cook { }
+namespace Data.Passangers.Trash { }
+namespace Data.Passangers.Worker { }
 namespace Statistics { }
 namespace TeltetecCommon { }

@@ -170,6 +170,29 @@ public class Level
 		Player.Run(seconds);
 	}
 
+	/// <summary>Presses on the bus and holds the pointer at a point of the road until the bus gets there, then lets go.</summary>
+	public void DriveTo(float x)
+	{
+		Hold(bus.car.position, 0.1f);
+		Hold(new Vector3(x, 2, 0), 3f);
+		Release();
+	}
+
+	/// <summary>Boards every waiting passenger of the bus's stop through a boarding game's data, as its popup does.</summary>
+	public void Board()
+	{
+		BoardingMinigameDataBase data = new BoardingMinigameDataBase();
+		data.onPassangerBordered += passanger =>
+		{
+			bus.currentStation.RemovePassanger(passanger);
+			bus.BoardPassanger(passanger);
+		};
+		foreach (Data.Passangers.PassangerData passanger in bus.currentStation.GetAllPassangers().Where(it => it.goalStation != bus.currentStation.stationName))
+		{
+			data.AddBordedPassanger(passanger);
+		}
+	}
+
 	/// <summary>Lets go, and waits out the second of real time (DateTime.Now) that the map's scroll keeps the camera after a touch.</summary>
 	public void Release()
 	{
