@@ -23,6 +23,8 @@ namespace UnityEngine.StandIn
 		static Vector3 _pendingPointer;
 		static bool _pendingDown;
 		static Vector3 _lastPointer;
+		static GameObject _dragged;
+		static bool _dragging;
 		static readonly List<Coroutine> _coroutines = new List<Coroutine>();
 		static readonly List<Object> _toDestroy = new List<Object>();
 		static readonly Dictionary<(Type, string), MethodInfo> _messages = new Dictionary<(Type, string), MethodInfo>();
@@ -49,6 +51,7 @@ namespace UnityEngine.StandIn
 				}
 				load.done = true;
 			}
+			Drag();
 			List<MonoBehaviour> behaviours = Live(typeof(MonoBehaviour)).Cast<MonoBehaviour>().ToList();
 			foreach (MonoBehaviour b in behaviours.Where(it => Runs(it) && !it.started))
 			{
@@ -126,6 +129,37 @@ namespace UnityEngine.StandIn
 			}
 		}
 
+		/// <summary>
+		/// As the EventSystem does, a press picks the object under the pointer; moving while down
+		/// sends it begin drag once, then drag; letting go sends it end drag. Nothing is laid out, so
+		/// UI positions are taken as screen pixels (an overlay canvas): the object under the pointer is
+		/// the last active one with a drag handler whose RectTransform's rect, around its position,
+		/// holds the pointer.
+		/// </summary>
+		static void Drag()
+		{
+			EventSystems.PointerEventData data = new EventSystems.PointerEventData { position = pointer };
+			if (pointerDown && !pointerWasDown)
+			{
+				_dragged = Live(typeof(EventSystems.IDragHandler)).Select(it => it.transform as RectTransform).LastOrDefault(it => it != null && it.rect.Contains(pointer - it.position))?.gameObject;
+				_dragging = false;
+			}
+			else if (pointerDown && _dragged != null && pointer != _lastPointer)
+			{
+				if (!_dragging)
+				{
+					_dragging = true;
+					Handle<EventSystems.IBeginDragHandler>(_dragged, it => it.OnBeginDrag(data));
+				}
+				Handle<EventSystems.IDragHandler>(_dragged, it => it.OnDrag(data));
+			}
+			else if (!pointerDown && pointerWasDown && _dragging && _dragged != null)
+			{
+				_dragging = false;
+				Handle<EventSystems.IEndDragHandler>(_dragged, it => it.OnEndDrag(data));
+			}
+		}
+
 		/// <summary>As the EventSystem does, only enabled handlers on an active object hear the event.</summary>
 		static void Handle<T>(GameObject go, Action<T> send)
 		{
@@ -153,7 +187,8 @@ namespace UnityEngine.StandIn
 			_pendingKeys.Clear();
 			keysDown.Clear();
 			pointer = _pendingPointer = _lastPointer = Vector3.zero;
-			pointerDown = _pendingDown = pointerWasDown = false;
+			pointerDown = _pendingDown = pointerWasDown = _dragging = false;
+			_dragged = null;
 			frameCount = 0;
 			quitRequested = false;
 			PlayerPrefs.Restart();

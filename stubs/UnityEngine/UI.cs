@@ -135,6 +135,7 @@ namespace UnityEngine.EventSystems
 
 	public class PointerEventData
 	{
+		public Vector2 position { get; set; }
 	}
 
 	public interface IPointerDownHandler
@@ -150,6 +151,21 @@ namespace UnityEngine.EventSystems
 	public interface IPointerClickHandler
 	{
 		void OnPointerClick(PointerEventData eventData);
+	}
+
+	public interface IBeginDragHandler
+	{
+		void OnBeginDrag(PointerEventData eventData);
+	}
+
+	public interface IDragHandler
+	{
+		void OnDrag(PointerEventData eventData);
+	}
+
+	public interface IEndDragHandler
+	{
+		void OnEndDrag(PointerEventData eventData);
 	}
 }
 
