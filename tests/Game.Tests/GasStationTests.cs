@@ -72,5 +72,7 @@ public class GasStationTests
 		Assert.Equal(new[] { SCREEN_INGAME }, Game.Screens());
 		Assert.True(GameController.Instance.location.GetUiVisible());
 		Assert.Equal(1, selected);
+		Game.Click("btnTasks");
+		Assert.Equal(true, Game.Screen<EScreenSummary>().oneStepTaskPanels[0].GetComponent<Animator>().parameters["complete"]);
 	}
 }
