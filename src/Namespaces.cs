@@ -6,3 +6,6 @@ namespace Engine.Location.Tasks { }
 namespace Data.Passangers.Cook { }
 namespace Statistics { }
 namespace TeltetecCommon { }
+namespace Data.PopupDatas { }
+namespace Engine.Dialog { }
+namespace Engine.Popup { }

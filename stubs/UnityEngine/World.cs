@@ -130,7 +130,7 @@ namespace UnityEngine
 	}
 
 	[Serializable]
-	public struct Rect
+	public partial struct Rect
 	{
 		public float x;
 		public float y;

@@ -6,8 +6,8 @@ using Flunity;
 using Flunity.Utils;
 using UnityEngine;
 using Engine.Abstract;
-using Engine.Data.Passangers;
-using Engine.Data.Minigames.BoardingGame;
+using Data.Passangers;
+using Data.Minigames.BoardingGame;
 using UnityEngine.Analytics;
 
 namespace Engine.Minigames

@@ -3,7 +3,7 @@ using Flunity;
 using Flunity.Utils;
 using Flunity.Common;
 using Flunity.Internal;
-using Engine.Data.Passangers;
+using Data.Passangers;
 
 namespace Engine.Minigames
 {

@@ -1,5 +1,5 @@
 using Flunity;
-using Engine.Data.Passangers;
+using Data.Passangers;
 using Flunity.Internal;
 
 namespace Engine.Minigames

@@ -1,5 +1,5 @@
 using Flunity;
-using Engine.Data.Passangers;
+using Data.Passangers;
 
 namespace Engine.Minigames
 {

@@ -1,5 +1,5 @@
 using UnityEngine;
-using Engine.Data.Minigames.BoardingGame;
+using Data.Minigames.BoardingGame;
 
 namespace Engine.Minigames
 {

@@ -1,6 +1,6 @@
 using System;
 using Flunity;
-using Engine.Data.Passangers;
+using Data.Passangers;
 
 namespace Engine.Minigames
 {

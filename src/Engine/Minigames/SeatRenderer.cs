@@ -1,8 +1,8 @@
 using UnityEngine;
-using Engine.Data.Minigames.BoardingGame;
+using Data.Minigames.BoardingGame;
 using FlashBundles;
 using Flunity;
-using Engine.Data.Passangers;
+using Data.Passangers;
 
 namespace Engine.Minigames
 {
