@@ -8,3 +8,6 @@ namespace Data.Passangers.Trash { }
 namespace Data.Passangers.Worker { }
 namespace Statistics { }
 namespace TeltetecCommon { }
+namespace Data.PopupDatas { }
+namespace Engine.Dialog { }
+namespace Engine.Popup { }

@@ -178,19 +178,17 @@ public class Level
 		Release();
 	}
 
-	/// <summary>Boards every waiting passenger of the bus's stop through a boarding game's data, as its popup does.</summary>
+	/// <summary>Opens the pupils' game from the board button and boards every waiting pupil through its data, as the game does, then goes back.</summary>
 	public void Board()
 	{
-		BoardingMinigameDataBase data = new BoardingMinigameDataBase();
-		data.onPassangerBordered += passanger =>
+		PlayerPrefsX.SetBool("PUPILS_MINIGAME_TUTOR", true);
+		Game.Click("passangersBoardButton");
+		PupilsBoardingMinigameData data = Game.Screen<EPopupBoardingPupils>().data;
+		foreach (Data.Passangers.PupilPassanger pupil in data.bordingPassangers.ToList())
 		{
-			bus.currentStation.RemovePassanger(passanger);
-			bus.BoardPassanger(passanger);
-		};
-		foreach (Data.Passangers.PassangerData passanger in bus.currentStation.GetAllPassangers().Where(it => it.goalStation != bus.currentStation.stationName))
-		{
-			data.AddBordedPassanger(passanger);
+			data.AddBordedPassanger(pupil);
 		}
+		Game.Click("btnBack");
 	}
 
 	/// <summary>Lets go, and waits out the second of real time (DateTime.Now) that the map's scroll keeps the camera after a touch.</summary>

@@ -21,7 +21,11 @@ public class StopsTests
 		Assert.Same(level.stopA, level.bus.currentStation);
 		Assert.True(Ui().passangersBoardButton.gameObject.activeSelf);
 
+		Game.Click("passangersBoardButton");
+		Assert.Equal(new[] { SCREEN_INGAME, PUPILS_BOARDING_MINIGAME }, Game.Screens());
+		Game.Click("btnBack");
 		level.Board();
+		Assert.Equal(new[] { SCREEN_INGAME }, Game.Screens());
 		Assert.Equal(5, level.bus.data.passangers.Count);
 		Assert.Equal(5, Ui().statusPanel.placesParrent.GetComponentsInChildren<BusPlaceRenderer>().Length);
 		Assert.Empty(level.stopA.GetAllPassangers());
