@@ -2,7 +2,8 @@
 // coordinates to the 2D world and back; IsoObjects keep their iso position and size and stand
 // where the world maps them; IsoBoxColliders are iso boxes with a real BoxCollider in iso space
 // for Physics.Raycast; an IsoRigidbody sends OnIsoTriggerEnter/OnIsoTriggerExit(IsoCollider) when
-// its colliders start and stop overlapping others. Nothing is drawn.
+// its colliders start and stop overlapping others; an IsoAudioSource plays through a real
+// AudioSource. Nothing is drawn.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -115,6 +116,26 @@ namespace IsoTools
 				Visible = screen.x >= 0 && screen.x <= Screen.width && screen.y >= 0 && screen.y <= Screen.height;
 			}
 		}
+	}
+
+	/// <summary>Plays through a real AudioSource; its fake screen object's offset from the iso object is kept as state.</summary>
+	[RequireComponent(typeof(IsoObject))]
+	public class IsoAudioSource : MonoBehaviour
+	{
+		public AudioSource realAudiosource
+		{
+			get { return GetComponent<AudioSource>() ?? gameObject.AddComponent<AudioSource>(); }
+		}
+
+		public IsoFakeScreenObject isoFakeScreenObject
+		{
+			get { return GetComponent<IsoFakeScreenObject>() ?? gameObject.AddComponent<IsoFakeScreenObject>(); }
+		}
+	}
+
+	public class IsoFakeScreenObject : MonoBehaviour
+	{
+		public Vector3 positionOffset { get; set; }
 	}
 
 	[RequireComponent(typeof(IsoObject))]

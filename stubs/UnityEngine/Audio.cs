@@ -17,6 +17,7 @@ namespace UnityEngine
 		[SerializeField]
 		AudioClip m_Clip;
 		float _startTime = -1f;
+		internal AudioClip oneShot;
 
 		public AudioClip clip
 		{
@@ -45,6 +46,12 @@ namespace UnityEngine
 		public void Stop()
 		{
 			_startTime = -1f;
+		}
+
+		/// <summary>Plays the clip over whatever the source plays; the last one is kept to be seen.</summary>
+		public void PlayOneShot(AudioClip clip)
+		{
+			oneShot = clip;
 		}
 	}
 

@@ -171,6 +171,26 @@ namespace UnityEngine
 		{
 			return point.x >= x && point.x < x + width && point.y >= y && point.y < y + height;
 		}
+
+		public float xMin
+		{
+			get { return x; }
+		}
+
+		public float xMax
+		{
+			get { return x + width; }
+		}
+
+		public float yMin
+		{
+			get { return y; }
+		}
+
+		public float yMax
+		{
+			get { return y + height; }
+		}
 	}
 
 	/// <summary>Kept as its Euler angles, which is all the game reads and writes.</summary>
