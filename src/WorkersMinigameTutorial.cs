@@ -1,4 +1,3 @@
-using Tutorials;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -46,6 +46,7 @@ namespace Flunity
 			set { position = new Vector2(position.x, value); }
 		}
 
+		/// <summary>In radians, as the game turns its figures by quarters of Mathf.PI.</summary>
 		public float rotation { get; set; }
 
 		public float scaleXY { get; set; } = 1f;
@@ -113,7 +114,7 @@ namespace Flunity
 
 		internal Vector2 LocalToParent(Vector2 point)
 		{
-			double angle = rotation * Math.PI / 180;
+			double angle = rotation;
 			float cos = (float)Math.Cos(angle), sin = (float)Math.Sin(angle);
 			Vector2 p = point * scaleXY;
 			return new Vector2(p.x * cos - p.y * sin, p.x * sin + p.y * cos) + position;
@@ -121,7 +122,7 @@ namespace Flunity
 
 		internal Vector2 ParentToLocal(Vector2 point)
 		{
-			double angle = -rotation * Math.PI / 180;
+			double angle = -rotation;
 			float cos = (float)Math.Cos(angle), sin = (float)Math.Sin(angle);
 			Vector2 p = point - position;
 			return new Vector2(p.x * cos - p.y * sin, p.x * sin + p.y * cos) * (1f / scaleXY);

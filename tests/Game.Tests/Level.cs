@@ -23,7 +23,8 @@ public class Level
 	public BusStop stopB;
 	public GasStation gasStation;
 
-	public static Level Play(int levelID = 1, System.Action<UserInfo> profile = null)
+	/// <summary>Plays the level; stop a's passengers come from Resources/BusStopConfigs/JSONs/LOCATION_a.json.</summary>
+	public static Level Play(int levelID = 1, System.Action<UserInfo> profile = null, string location = "test")
 	{
 		GameController game = Game.Start();
 		game.userInfo.completedLevels = levelID - 1;
@@ -34,7 +35,7 @@ public class Level
 		Game.Click("btnPlay");
 		Game.Click("Level" + levelID);
 		Level level = new Level();
-		level.Build(levelID);
+		level.Build(levelID, location);
 		Player.Run(0.2f);
 		return level;
 	}
@@ -63,7 +64,7 @@ public class Level
 		return go.GetComponent<T>();
 	}
 
-	void Build(int levelID)
+	void Build(int levelID, string stopLocation)
 	{
 		_ = GameController.Instance.screenManager.canvas;
 		GameObject cameraGO = Make("Main Camera", null, typeof(Camera), typeof(IsoWorld));
@@ -84,13 +85,14 @@ public class Level
 		roads.SetActive(true);
 
 		GameObject templates = Make("templates", map.transform);
-		GameObject pupil = Make("pupil", templates.transform, typeof(Animator), typeof(Spine.Unity.SkeletonAnimator), typeof(PupilRenderer));
-		pupil.GetComponent<Spine.Unity.SkeletonAnimator>().skins.AddRange(new[] { "char1Body2", "char3Body4" });
-		pupil.GetComponent<PupilRenderer>().unityAnimator = pupil.GetComponent<Animator>();
-		pupil.GetComponent<PupilRenderer>().sceletonAnimator = pupil.GetComponent<Spine.Unity.SkeletonAnimator>();
-		pupil.SetActive(true);
-		stopA = Stop("a", new Vector3(9, 2.5f, 0), pupil);
-		stopB = Stop("b", new Vector3(1, 2.5f, 0), pupil);
+		GameObject[] renderers =
+		{
+			Template(templates, typeof(PupilRenderer), "char1Body2", "char3Body4"),
+			Template(templates, typeof(WorkerRenderer), "workers1Front", "workers2Front"),
+			Template(templates, typeof(LumberjackRenderer), "loggers1Front", "loggers2Front")
+		};
+		stopA = Stop("a", new Vector3(9, 2.5f, 0), stopLocation, renderers);
+		stopB = Stop("b", new Vector3(1, 2.5f, 0), "test", renderers);
 		gasStation = Iso<GasStation>("gasStation", map.transform, new Vector3(13, 2.5f, 0), new Vector3(2, 2, 1));
 		gasStation.tag = LayersAndTags.TAGS.GAS_STATION.GetStringValue();
 
@@ -124,17 +126,30 @@ public class Level
 		locationGO.SetActive(true);
 	}
 
-	/// <summary>A bus stop beside the road; its passengers come from Resources/BusStopConfigs/JSONs/test_NAME.json.</summary>
-	BusStop Stop(string name, Vector3 position, GameObject pupilRenderer)
+	/// <summary>A passenger renderer of that type with the skins of its skeleton, as the stops' factories hold them.</summary>
+	static GameObject Template(GameObject templates, System.Type renderer, params string[] skins)
+	{
+		GameObject go = Make(renderer.Name, templates.transform, typeof(Animator), typeof(Spine.Unity.SkeletonAnimator), renderer);
+		go.GetComponent<Spine.Unity.SkeletonAnimator>().skins.AddRange(skins);
+		go.GetComponent<PassangerRenderer>().unityAnimator = go.GetComponent<Animator>();
+		go.GetComponent<PassangerRenderer>().sceletonAnimator = go.GetComponent<Spine.Unity.SkeletonAnimator>();
+		go.SetActive(true);
+		return go;
+	}
+
+	/// <summary>A bus stop beside the road; its passengers come from Resources/BusStopConfigs/JSONs/LOCATION_NAME.json.</summary>
+	BusStop Stop(string name, Vector3 position, string location, GameObject[] renderers)
 	{
 		GameObject go = Make("stop_" + name, map.transform, typeof(IsoObject), typeof(IsoBoxCollider), typeof(PassangerRendererFactory), typeof(BusStop));
 		go.tag = LayersAndTags.TAGS.BUS_STOP.GetStringValue();
 		go.GetComponent<IsoObject>().position = position;
 		go.GetComponent<IsoObject>().size = new Vector3(2, 2, 1);
 		go.GetComponent<IsoBoxCollider>().isTrigger = true;
-		go.GetComponent<PassangerRendererFactory>().pupilRendererPref = pupilRenderer;
+		go.GetComponent<PassangerRendererFactory>().pupilRendererPref = renderers[0];
+		go.GetComponent<PassangerRendererFactory>().workerRendererPref = renderers[1];
+		go.GetComponent<PassangerRendererFactory>().lumberjackRendererPref = renderers[2];
 		BusStop stop = go.GetComponent<BusStop>();
-		stop.locationName = "test";
+		stop.locationName = location;
 		stop.stationName = name;
 		stop.rendererPositions = Enumerable.Range(0, 8).Select(i => Make("place_" + i, go.transform).transform).ToArray();
 		foreach (Transform place in stop.rendererPositions)

@@ -40,13 +40,13 @@ public class PupilsBoardingTests
 	}
 
 	/// <summary>The screen point of a clip's touch rect (the stage fills the screen, y down).</summary>
-	static Vector3 At(DisplayContainer clip)
+	internal static Vector3 At(DisplayContainer clip)
 	{
 		Vector2 center = clip.GetChildByName("touchRect").GetGlobalBounds().center;
 		return new Vector3(center.x, Screen.height - center.y);
 	}
 
-	static void Drag(DisplayContainer pupil, Vector3 to)
+	internal static void Drag(DisplayContainer pupil, Vector3 to)
 	{
 		Player.Pointer(At(pupil), true);
 		Player.Run(0.1f);
@@ -57,7 +57,7 @@ public class PupilsBoardingTests
 	}
 
 	/// <summary>The clips on the game's sound sources: each keeps the last one it played.</summary>
-	static IEnumerable<string> Sounds()
+	internal static IEnumerable<string> Sounds()
 	{
 		return GameController.Instance.sfxController.GetComponentsInChildren<AudioSource>().Where(it => it.clip != null).Select(it => it.clip.name);
 	}

@@ -1,7 +1,7 @@
 using Flunity;
 using Flunity.Utils;
 using Flunity.Common;
-using Engine.Data.Passangers;
+using Data.Passangers;
 
 namespace Engine.Minigames
 {
