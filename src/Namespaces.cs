@@ -11,3 +11,5 @@ namespace TeltetecCommon { }
 namespace Data.PopupDatas { }
 namespace Engine.Dialog { }
 namespace Engine.Popup { }
+namespace Engine.UI { }
+namespace Tutorials { }
