@@ -13,3 +13,4 @@ namespace Engine.Dialog { }
 namespace Engine.Popup { }
 namespace Engine.UI { }
 namespace Tutorials { }
+namespace Data.Content.Location { }

@@ -205,3 +205,11 @@ namespace UnityEngine.Assertions
 	{
 	}
 }
+
+namespace UnityEngine.SocialPlatforms
+{
+	/// <summary>The game names the namespace and calls none of it.</summary>
+	static class Unused
+	{
+	}
+}

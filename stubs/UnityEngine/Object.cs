@@ -182,6 +182,10 @@ namespace UnityEngine
 
 		public Component AddComponent(Type type)
 		{
+			if (typeof(Transform).IsAssignableFrom(type))
+			{
+				return ReplaceTransform(type);
+			}
 			foreach (RequireComponent required in type.GetCustomAttributes(typeof(RequireComponent), true))
 			{
 				if (!components.Any(required.type.IsInstanceOfType))
@@ -196,6 +200,33 @@ namespace UnityEngine
 				Player.Awaken(component);
 			}
 			return component;
+		}
+
+		/// <summary>As in Unity, a RectTransform added to an object takes its Transform's place.</summary>
+		Transform ReplaceTransform(Type type)
+		{
+			Transform old = transform;
+			if (type.IsInstanceOfType(old))
+			{
+				return old;
+			}
+			Transform rect = (Transform)Activator.CreateInstance(type, true);
+			rect.owner = this;
+			rect.localPosition = old.localPosition;
+			rect.localScale = old.localScale;
+			rect.localRotation = old.localRotation;
+			rect.parentValue = old.parentValue;
+			if (old.parentValue != null)
+			{
+				old.parentValue.children[old.parentValue.children.IndexOf(old)] = rect;
+			}
+			foreach (Transform child in old.children)
+			{
+				child.parentValue = rect;
+			}
+			rect.children.AddRange(old.children);
+			components[0] = rect;
+			return rect;
 		}
 
 		public T AddComponent<T>() where T : Component

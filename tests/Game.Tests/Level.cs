@@ -24,7 +24,7 @@ public class Level
 	public GasStation gasStation;
 
 	/// <summary>Plays the level; stop a's passengers come from Resources/BusStopConfigs/JSONs/LOCATION_a.json.</summary>
-	public static Level Play(int levelID = 1, System.Action<UserInfo> profile = null, string location = "test")
+	public static Level Play(int levelID = 1, System.Action<UserInfo> profile = null, string location = "test", System.Action<Level> scene = null)
 	{
 		GameController game = Game.Start();
 		game.userInfo.completedLevels = levelID - 1;
@@ -36,6 +36,10 @@ public class Level
 		Game.Click("Level" + levelID);
 		Level level = new Level();
 		level.Build(levelID, location);
+		if (scene != null)
+		{
+			scene(level);
+		}
 		Player.Run(0.2f);
 		return level;
 	}
@@ -119,7 +123,7 @@ public class Level
 		location.levelID = levelID;
 		location.isoWorld = world;
 		GameObject bounds = Make("bounds", locationGO.transform, typeof(BoxCollider2D));
-		bounds.GetComponent<BoxCollider2D>().m_Size = new Vector2(80, 60);
+		bounds.GetComponent<BoxCollider2D>().m_Size = new Vector2(120, 60);
 		bounds.SetActive(true);
 		location.locationBounds = bounds.GetComponent<BoxCollider2D>();
 		location.roadArrow = Make("roadArrow", map.transform, typeof(IsoObject));
@@ -206,11 +210,11 @@ public class Level
 		Game.Click("btnBack");
 	}
 
-	/// <summary>Lets go, and waits out the second of real time (DateTime.Now) that the map's scroll keeps the camera after a touch.</summary>
+	/// <summary>Lets go, lets the camera settle, and waits out the second of real time (DateTime.Now) that the map's scroll keeps the camera after it last moved.</summary>
 	public void Release()
 	{
 		Player.Pointer(Input.mousePosition, false);
-		Player.Run(0.1f);
+		Player.Run(1f);
 		System.Threading.Thread.Sleep(1100);
 		Player.Run(0.1f);
 	}

@@ -106,7 +106,7 @@ public class LevelTests
 		Player.Run(1f);
 		Vector3 position = level.camera.transform.position;
 		float halfHeight = level.camera.orthographicSize, halfWidth = halfHeight * level.camera.aspect;
-		Assert.InRange(position.x, -40 + halfWidth - 0.01f, 40 - halfWidth + 0.01f);
+		Assert.InRange(position.x, -60 + halfWidth - 0.01f, 60 - halfWidth + 0.01f);
 		Assert.InRange(position.y, -30 + halfHeight - 0.01f, 30 - halfHeight + 0.01f);
 	}
 

@@ -1,6 +1,5 @@
 using Data.Content.Location;
 using Engine.Abstract;
-using Engine.Data.Content.Location;
 using UnityEngine;
 
 namespace Engine.Tutorial
