@@ -146,7 +146,7 @@ namespace UnityEngine
 			{
 				foreach (FieldInfo f in t.GetFields(FIELDS))
 				{
-					if (!f.IsInitOnly && !f.IsNotSerialized && (f.IsPublic || f.IsDefined(typeof(SerializeField))))
+					if (!f.IsInitOnly && !f.IsDefined(typeof(NonSerializedAttribute)) && (f.IsPublic || f.IsDefined(typeof(SerializeField))))
 					{
 						yield return f;
 					}

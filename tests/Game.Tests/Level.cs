@@ -141,6 +141,19 @@ public class Level
 		return go;
 	}
 
+	/// <summary>An object of the scene's templates, for the scripts to copy.</summary>
+	public GameObject Template(string name, params System.Type[] components)
+	{
+		GameObject go = Make(name, map.transform.Find("templates"), components);
+		go.SetActive(true);
+		return go;
+	}
+
+	public static MapRoad Road(int i)
+	{
+		return Object.FindObjectOfType<RoadController>().transform.Find("road_" + i).GetComponent<MapRoad>();
+	}
+
 	/// <summary>A bus stop beside the road; its passengers come from Resources/BusStopConfigs/JSONs/LOCATION_NAME.json.</summary>
 	BusStop Stop(string name, Vector3 position, string location, GameObject[] renderers)
 	{

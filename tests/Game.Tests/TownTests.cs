@@ -55,19 +55,6 @@ public class TownTests
 		return citizen;
 	}
 
-	/// <summary>An object of the scene's templates, for the scripts to copy.</summary>
-	static GameObject Template(Level level, string name, params System.Type[] components)
-	{
-		GameObject go = Level.Make(name, level.map.transform.Find("templates"), components);
-		go.SetActive(true);
-		return go;
-	}
-
-	static MapRoad Road(int i)
-	{
-		return Object.FindObjectOfType<RoadController>().transform.Find("road_" + i).GetComponent<MapRoad>();
-	}
-
 	/// <summary>The wall a script made from its template.</summary>
 	static IsoObject Wall(Level level)
 	{
@@ -115,7 +102,7 @@ public class TownTests
 		TraficLightsController light = lightGO.GetComponent<TraficLightsController>();
 		light.cicleDuration = 2;
 		light.yellowStateDuration = 2;
-		light.road = Road(1);
+		light.road = Level.Road(1);
 		light.roadController = Object.FindObjectOfType<RoadController>();
 		PavmentController pavement = Pavement(level, 6);
 		light.citizenInterestPoint1 = pavement.interestNodes[0];
@@ -123,7 +110,7 @@ public class TownTests
 		light.greenLight = Level.Make("green", lightGO.transform);
 		light.yellowLight = Level.Make("yellow", lightGO.transform);
 		light.redLight = Level.Make("red", lightGO.transform);
-		light.wallPref = Template(level, "wall", typeof(IsoObject));
+		light.wallPref = level.Template("wall", typeof(IsoObject));
 		lightGO.SetActive(true);
 		Player.Run(0.1f);
 		AudioSource audio = lightGO.GetComponent<AudioSource>();
@@ -160,12 +147,12 @@ public class TownTests
 		Level level = Level.Play();
 		AudioClip wallShowed = Sound(GameController.Instance.sfxConfig.wall_showed);
 		PavmentController pavement = Pavement(level, 2);
-		CrossRoad crossing = Road(0).gameObject.AddComponent<CrossRoad>();
+		CrossRoad crossing = Level.Road(0).gameObject.AddComponent<CrossRoad>();
 		crossing.roadController = Object.FindObjectOfType<RoadController>();
 		crossing.pavmentController = pavement;
 		crossing.citizenInterestPoint1 = pavement.interestNodes[0];
 		crossing.citizenInterestPoint2 = pavement.interestNodes[1];
-		crossing.wallPref = Template(level, "wall", typeof(IsoObject));
+		crossing.wallPref = level.Template("wall", typeof(IsoObject));
 		CitizenController citizen = Citizen(level, pavement, new Vector3(3, 5.5f, 0), 0.01f);
 		citizen.gameObject.SetActive(true);
 		Player.Run(10f);
@@ -218,10 +205,10 @@ public class TownTests
 		Level level = Level.Play();
 		AudioClip wallShowed = Sound(GameController.Instance.sfxConfig.wall_showed);
 		GameObject sign = Level.Make("sign", level.map.transform, typeof(SignMovementForbidden));
-		sign.GetComponent<SignMovementForbidden>().crossRoad = Road(0);
-		sign.GetComponent<SignMovementForbidden>().wallRoad = Road(1);
+		sign.GetComponent<SignMovementForbidden>().crossRoad = Level.Road(0);
+		sign.GetComponent<SignMovementForbidden>().wallRoad = Level.Road(1);
 		sign.GetComponent<SignMovementForbidden>().forbiddenDirrection = PathNodeType.RIGHT;
-		sign.GetComponent<SignMovementForbidden>().wallPref = Template(level, "wall", typeof(IsoObject));
+		sign.GetComponent<SignMovementForbidden>().wallPref = level.Template("wall", typeof(IsoObject));
 		sign.SetActive(true);
 		GameObject hint = GameController.Instance.screenManager.canvas.gameObject.GetComponentsInChildren<Transform>(true).Single(it => it.name == "onlyMoveForwardIcon").gameObject;
 		int against = 0;
@@ -284,7 +271,7 @@ public class TownTests
 	public void CloudsDriftAcrossTheZoomedOutView()
 	{
 		Level level = Level.Play();
-		GameObject cloud = Template(level, "cloud", typeof(LocationCloud));
+		GameObject cloud = level.Template("cloud", typeof(LocationCloud));
 		GameObject sprite = Level.Make("sprite", cloud.transform, typeof(RectTransform), typeof(CloudParticle));
 		sprite.GetComponent<CloudParticle>().fluctuationRange = new Vector2(1, 1);
 		sprite.SetActive(true);

@@ -12,18 +12,6 @@ using Xunit;
 /// </summary>
 public class TutorialTests
 {
-	static GameObject Template(Level level, string name, params System.Type[] components)
-	{
-		GameObject go = Level.Make(name, level.map.transform.Find("templates"), components);
-		go.SetActive(true);
-		return go;
-	}
-
-	static MapRoad Road(int i)
-	{
-		return Object.FindObjectOfType<RoadController>().transform.Find("road_" + i).GetComponent<MapRoad>();
-	}
-
 	static void Level1Scene(Level level)
 	{
 		GameObject go = Level.Make("tutorial", null, typeof(Level1Tutorial));
@@ -33,13 +21,13 @@ public class TutorialTests
 		tutorial.bus = level.bus;
 		tutorial.canvas = GameController.Instance.screenManager.canvas;
 		tutorial.isoWorld = level.world;
-		tutorial.tapTutorialPref = Template(level, "tap", typeof(RectTransform));
-		tutorial.moveCameraPref = Template(level, "moveCamera", typeof(RectTransform), typeof(Animation));
-		tutorial.pathDotPref = Template(level, "dot", typeof(IsoObject));
-		tutorial.pathArrowPref = Template(level, "arrow", typeof(IsoObject));
-		tutorial.borderPahtFrom = Road(1);
-		tutorial.borderPahtTo = Road(2);
-		tutorial.destenationPahtTo = Road(0);
+		tutorial.tapTutorialPref = level.Template("tap", typeof(RectTransform));
+		tutorial.moveCameraPref = level.Template("moveCamera", typeof(RectTransform), typeof(Animation));
+		tutorial.pathDotPref = level.Template("dot", typeof(IsoObject));
+		tutorial.pathArrowPref = level.Template("arrow", typeof(IsoObject));
+		tutorial.borderPahtFrom = Level.Road(1);
+		tutorial.borderPahtTo = Level.Road(2);
+		tutorial.destenationPahtTo = Level.Road(0);
 		go.SetActive(true);
 	}
 
