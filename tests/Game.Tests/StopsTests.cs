@@ -110,6 +110,8 @@ public class StopsTests
 		Game.Click("btnMenu");
 		Player.Run(0.2f);
 		Assert.Equal(SCREEN_BUS_MARKET, Game.Screens()[0]);
+		Game.Click("btnBack");
+		Assert.Equal(new[] { SCREEN_MAIN_MENU }, Game.Screens());
 	}
 
 	[Fact]
