@@ -57,6 +57,7 @@ namespace UnityEngine
 		internal static void Clear()
 		{
 			_loaded.Clear();
+			_assets.Clear();
 		}
 
 		internal static Object Load(string path)

@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using Engine.Abstract;
 using UnityEngine;
+using UnityEngine.Purchasing;
 using UnityEngine.StandIn;
 using UnityEngine.UI;
 using Xunit;
@@ -68,6 +69,13 @@ public static class Game
 		return q[1] == "+" ? a + b : q[1] == "-" ? a - b : a * b;
 	}
 
+	/// <summary>A wrong answer to the open parental gate's question, of as many digits as the right one.</summary>
+	public static int WrongGateAnswer()
+	{
+		int answer = GateAnswer();
+		return answer < 10 ? (answer + 1) % 10 : answer < 20 ? answer + 10 : answer - 10;
+	}
+
 	/// <summary>Types a number on the parental gate's digit buttons.</summary>
 	public static void Type(int number)
 	{
@@ -75,6 +83,21 @@ public static class Game
 		{
 			Click("Digit" + digit);
 		}
+	}
+
+	/// <summary>
+	/// Buys the full version from the main menu as a player does, the store stand-in answering paid:
+	/// level selection's purchase, the popup's purchase and the parental gate, then back to the menu.
+	/// </summary>
+	public static void BuyFullVersion()
+	{
+		UnityPurchasing.AnswerPaid();
+		Click("btnPlay");
+		Click("btnPurchase");
+		Click("btnPurchase");
+		Type(GateAnswer());
+		Click("btnBack");
+		Click("btnBack");
 	}
 
 	/// <summary>What the game writes to standard output while the action runs.</summary>

@@ -19,6 +19,16 @@ public class GasStationTests
 		Player.Run(0.05f);
 	}
 
+	/// <summary>At the gas station: opens its game, hangs the matching gun in the bus, waits out the fill and goes back.</summary>
+	internal static void Refuel()
+	{
+		Game.Click("fuelButton");
+		ForecastleController forecastle = Game.Screen<EPopupGasStationMinigame>().GetComponentInChildren<ForecastleController>();
+		DragTo(forecastle.fuelGuns.Single(it => it.data.type == forecastle.gunType), forecastle.transform.position);
+		Player.Run(4f);
+		Game.Click("btnBack");
+	}
+
 	static bool Playing(AudioClip clip)
 	{
 		return GameController.Instance.GetComponentsInChildren<AudioSource>().Any(it => it.clip == clip && it.isPlaying);
@@ -28,9 +38,7 @@ public class GasStationTests
 	public void TheMatchingGunFillsTheBusAndCompletesTheFuelTask()
 	{
 		Level level = Level.Play(2);
-		level.Hold(level.bus.car.position, 0.1f);
-		level.Hold(new Vector3(14, 2, 0), 2f);
-		level.Release();
+		level.DriveTo(14);
 		GameObject fuelIcon = Game.Screen<EScreenInGame>().GetComponentInChildren<Engine.Car.BusUIController>().gasEmptyPanel;
 		Assert.True(fuelIcon.activeSelf);
 		Game.Click("fuelButton");

@@ -1,7 +1,10 @@
+using System.Collections.Generic;
 using System.Linq;
+using Data.Minigames.BoardingGame;
 using Engine.Car;
 using Engine.Location;
 using Engine.Map;
+using FlashBundles;
 using IsoTools;
 using UnityEngine;
 using UnityEngine.StandIn;
@@ -27,11 +30,11 @@ public class Level
 	public static Level Play(int levelID = 1, System.Action<UserInfo> profile = null, string location = "test", System.Action<Level> scene = null)
 	{
 		GameController game = Game.Start();
-		game.userInfo.completedLevels = levelID - 1;
 		if (profile != null)
 		{
 			profile(game.userInfo);
 		}
+		game.userInfo.completedLevels = levelID - 1;
 		Game.Click("btnPlay");
 		Game.Click("Level" + levelID);
 		Level level = new Level();
@@ -149,6 +152,17 @@ public class Level
 		return go;
 	}
 
+	/// <summary>A star on the road, for the bus to take as it drives over it.</summary>
+	public GameObject Star(Vector3 position)
+	{
+		GameObject star = Make("star", map.transform, typeof(IsoBoxCollider), typeof(Animation), typeof(RoadStarController));
+		star.tag = LayersAndTags.TAGS.ROAD_STAR.GetStringValue();
+		star.GetComponent<IsoObject>().position = position;
+		star.GetComponent<IsoBoxCollider>().isTrigger = true;
+		star.SetActive(true);
+		return star;
+	}
+
 	public static MapRoad Road(int i)
 	{
 		return Object.FindObjectOfType<RoadController>().transform.Find("road_" + i).GetComponent<MapRoad>();
@@ -168,13 +182,19 @@ public class Level
 		BusStop stop = go.GetComponent<BusStop>();
 		stop.locationName = location;
 		stop.stationName = name;
-		stop.rendererPositions = Enumerable.Range(0, 8).Select(i => Make("place_" + i, go.transform).transform).ToArray();
+		Places(stop, 8);
+		go.SetActive(true);
+		return stop;
+	}
+
+	/// <summary>Gives a stop that many places for the passengers standing at it.</summary>
+	public static void Places(BusStop stop, int count)
+	{
+		stop.rendererPositions = Enumerable.Range(0, count).Select(i => Make("place_" + i, stop.transform).transform).ToArray();
 		foreach (Transform place in stop.rendererPositions)
 		{
 			place.gameObject.SetActive(true);
 		}
-		go.SetActive(true);
-		return stop;
 	}
 
 	/// <summary>The screen point where an iso point stands.</summary>
@@ -202,23 +222,35 @@ public class Level
 		Player.Run(seconds);
 	}
 
-	/// <summary>Presses on the bus and holds the pointer at a point of the road until the bus gets there, then lets go.</summary>
+	/// <summary>Presses on the bus, points at a point of the road until the bus pulls in there, then lets go.</summary>
 	public void DriveTo(float x)
 	{
+		Vector3 to = new Vector3(x, 2, 0);
 		Hold(bus.car.position, 0.1f);
-		Hold(new Vector3(x, 2, 0), 3f);
+		for (int i = 0; i < 180 && (bus.car.position - to).magnitude >= bus.GetComponent<CarMouseFollowInput>().sensitivity; i++)
+		{
+			Player.Pointer(ScreenOf(to), true);
+			Player.Frame();
+		}
 		Release();
 	}
 
-	/// <summary>Opens the pupils' game from the board button and boards every waiting pupil through its data, as the game does, then goes back.</summary>
+	/// <summary>Opens the pupils' game from the board button, passes its tutorial where it shows, seats each waiting pupil on a free chair of its colour and goes back.</summary>
 	public void Board()
 	{
-		PlayerPrefsX.SetBool("PUPILS_MINIGAME_TUTOR", true);
-		Game.Click("passangersBoardButton");
+		McPupilsBoardingScene scene = PupilsBoardingTests.OpenHere();
 		PupilsBoardingMinigameData data = Game.Screen<EPopupBoardingPupils>().data;
-		foreach (Data.Passangers.PupilPassanger pupil in data.bordingPassangers.ToList())
+		List<Data.Passangers.PupilPassanger> waiting = data.bordingPassangers.ToList();
+		List<McChars> pupils = scene.children.OfType<McChars>().ToList();
+		Player.Run(0.5f);
+		if (Game.Screens().Contains(ScreenIds.Screens.INFO_POPUP))
 		{
-			data.AddBordedPassanger(pupil);
+			Game.Click("btnClose");
+		}
+		for (int i = 0; i < pupils.Count; i++)
+		{
+			PupilSeatData seat = data.seats.First(it => it.currentPupil == null && it.color == waiting[i].color);
+			PupilsBoardingTests.Drag(pupils[i], PupilsBoardingTests.At(PupilsBoardingTests.Chair(scene, seat)));
 		}
 		Game.Click("btnBack");
 	}

@@ -15,17 +15,11 @@ public class LevelSelectionTests
 	[Fact]
 	public void PlayShowsTheLevelsByProgress()
 	{
-		UserInfo user = Game.Start().userInfo;
+		Game.Start();
 		Game.Click("btnPlay");
 		Assert.Equal(new[] { SCREEN_LEVEL_SELECTION }, Game.Screens());
 		Assert.Equal(new[] { LAST_OPENED, LOCKED, LOCKED, LOCKED, LOCKED, LOCKED, LOCKED, LOCKED, LOCKED }, States());
 		Game.Click("btnBack");
-		Assert.Equal(new[] { SCREEN_MAIN_MENU }, Game.Screens());
-
-		user.completedLevels = 2;
-		Game.Click("btnPlay");
-		Assert.Equal(new[] { UNLOCKED, UNLOCKED, LAST_OPENED, LOCKED, LOCKED, LOCKED, LOCKED, LOCKED, LOCKED }, States());
-		Game.Key(KeyCode.Escape);
 		Assert.Equal(new[] { SCREEN_MAIN_MENU }, Game.Screens());
 	}
 

@@ -22,8 +22,14 @@ public class LumberjacksBoardingTests
 
 	static McLumberjackBoardingScene Open(bool tutorDone = true)
 	{
-		Level level = Level.Play(5, user => { user.isFullVersion = true; PlayerPrefsX.SetBool(TUTOR, tutorDone); }, "lumberjacks");
+		Level level = Level.Play(5, user => { Game.BuyFullVersion(); PlayerPrefsX.SetBool(TUTOR, tutorDone); }, "lumberjacks");
 		level.DriveTo(10);
+		return OpenHere();
+	}
+
+	/// <summary>Opens the game from the board button at the bus's stop.</summary>
+	static McLumberjackBoardingScene OpenHere()
+	{
 		Game.Click("passangersBoardButton");
 		return ((DisplayContainer)Object.FindObjectOfType<FlashStage>().root.children.Single()).children.OfType<McLumberjackBoardingScene>().Single();
 	}
@@ -74,6 +80,18 @@ public class LumberjacksBoardingTests
 			MovieClip piece = Top(scene);
 			Drag(piece, At(Outline(scene, piece)));
 		}
+	}
+
+	/// <summary>Opens the game at the bus's stop, fills a form for each lumberjack and goes back.</summary>
+	internal static void BoardAll()
+	{
+		McLumberjackBoardingScene scene = OpenHere();
+		for (int i = 0; i < 8 && Form(scene) != null; i++)
+		{
+			Fill(scene);
+			Player.Run(0.7f);
+		}
+		Game.Click("btnBack");
 	}
 
 	[Fact]

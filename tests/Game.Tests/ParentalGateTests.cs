@@ -16,15 +16,14 @@ public class ParentalGateTests
 	public void AWrongAnswerAsksAgainAndARightOneActs()
 	{
 		EPopupBuyFullVersion popup = OpenGate();
-		int answer = Game.GateAnswer();
-		Game.Type(answer < 10 ? answer + 1 : answer - 10);
+		Game.Type(Game.WrongGateAnswer());
 		Assert.Equal(new[] { SCREEN_LEVEL_SELECTION, BUY_FULL_VERSION_POPUP, PARENT_GATE_POPUP }, Game.Screens());
 		Assert.Equal("0", Game.Text("answerLabel"));
 		Assert.True(popup.mainPanel.activeSelf);
 
 		Game.Type(Game.GateAnswer());
 		Assert.Equal(new[] { SCREEN_LEVEL_SELECTION, BUY_FULL_VERSION_POPUP }, Game.Screens());
-		Assert.True(popup.failPanel.activeSelf);
+		Assert.False(popup.mainPanel.activeSelf);
 	}
 
 	[Fact]
@@ -42,9 +41,9 @@ public class ParentalGateTests
 		EPopupBuyFullVersion popup = OpenGate();
 		for (int i = 0; i < 1000 && Game.GateAnswer() != 10; i++)
 		{
-			Game.Screen<ParentalGate>().Refresh();
+			Game.Type(Game.WrongGateAnswer());
 		}
 		Game.Type(10);
-		Assert.True(popup.failPanel.activeSelf);
+		Assert.False(popup.mainPanel.activeSelf);
 	}
 }

@@ -19,9 +19,13 @@ public class PupilsBoardingTests
 
 	static McPupilsBoardingScene Open(Level level)
 	{
-		level.Hold(level.bus.car.position, 0.1f);
-		level.Hold(new Vector3(10, 2, 0), 2f);
-		level.Release();
+		level.DriveTo(10);
+		return OpenHere();
+	}
+
+	/// <summary>Opens the game from the board button at the bus's stop.</summary>
+	internal static McPupilsBoardingScene OpenHere()
+	{
 		Game.Click("passangersBoardButton");
 		McPupilsBoardingScene scene = ((DisplayContainer)Object.FindObjectOfType<FlashStage>().root.children.Single()).children.OfType<McPupilsBoardingScene>().Single();
 		for (int i = 1; i <= 2; i++)
@@ -34,7 +38,7 @@ public class PupilsBoardingTests
 		return scene;
 	}
 
-	static McChair Chair(McPupilsBoardingScene scene, PupilSeatData seat)
+	internal static McChair Chair(McPupilsBoardingScene scene, PupilSeatData seat)
 	{
 		return (McChair)scene.GetChildByName("mcSit" + seat.position.x + "_" + seat.position.y);
 	}

@@ -86,8 +86,11 @@ public class StopsTests
 	[Fact]
 	public void ACompleteLevelAwardsItsStarsAndUnlocksTheNext()
 	{
-		Level level = Level.Play();
-		GameController.Instance.location.starsCollected = 2;
+		Level level = Level.Play(scene: it =>
+		{
+			it.Star(new Vector3(7.5f, 1.5f, 0));
+			it.Star(new Vector3(3.5f, 1.5f, 0));
+		});
 		string output = Game.Output(() => DeliverAll(level));
 		Assert.Contains("[analytics] LEVEL_COMPLETE {\"levelNum\":1}", output);
 		Assert.Equal(new[] { SCREEN_INGAME, SCREEN_SUMMARY }, Game.Screens());
@@ -117,17 +120,23 @@ public class StopsTests
 	[Fact]
 	public void AfterTheLastLevelTheFinalPopupAddsItsStarsOnce()
 	{
-		Level.Play(9, user =>
+		Level level = Level.Play(9, user =>
 		{
-			user.isFullVersion = true;
+			Game.BuyFullVersion();
 			user.buyBusTutorialShowed = true;
-		});
-		Engine.Location.GameLocation location = GameController.Instance.location;
-		foreach (DeliveryLocationTask task in location.data.deliveryTasks)
+			PlayerPrefsX.SetBool("LUMBERJACKS_MINIGAME_TUTOR", true);
+		}, "final", it =>
 		{
-			task.deliveredCount = task.deliverCount;
-		}
-		location.data.oneStepTasks.ForEach(it => it.Complete());
+			// Stop b holds its five lumberjacks and then the eight pupils brought to it.
+			it.stopB.locationName = "final";
+			Level.Places(it.stopB, 13);
+		});
+		DeliverAll(level);
+		LumberjacksBoardingTests.BoardAll();
+		level.DriveTo(10);
+		Game.Click("passangersDeliverButton");
+		level.DriveTo(14);
+		GasStationTests.Refuel();
 		Player.Run(1f);
 		UserInfo user = GameController.Instance.userInfo;
 		Assert.Equal(1, user.starsCount);

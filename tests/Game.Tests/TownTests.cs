@@ -124,7 +124,7 @@ public class TownTests
 		Player.Run(0.1f);
 		Assert.True(light.greenLight.activeSelf);
 
-		Drive(level, Right, 3.5f);
+		Drive(level, Right, 1.5f);
 		Assert.True(light.yellowLight.activeSelf && !light.greenLight.activeSelf);
 		Assert.Equal(sfx.traficLight_changeState, audio.oneShot);
 		Assert.False(Open(pavement));
@@ -237,13 +237,9 @@ public class TownTests
 		Level level = Level.Play();
 		GameLocation location = GameController.Instance.location;
 		AudioClip starTaken = Sound(GameController.Instance.sfxConfig.star_taken);
-		GameObject star = Level.Make("star", level.map.transform, typeof(IsoBoxCollider), typeof(Animation), typeof(RoadStarController));
-		star.tag = LayersAndTags.TAGS.ROAD_STAR.GetStringValue();
-		star.GetComponent<IsoObject>().position = new Vector3(9.5f, 1.5f, 0);
-		star.GetComponent<IsoBoxCollider>().isTrigger = true;
+		GameObject star = level.Star(new Vector3(9.5f, 1.5f, 0));
 		Animation starAnimation = star.GetComponent<Animation>();
 		starAnimation.clip = new AnimationClip { name = "taken", seconds = 3f };
-		star.SetActive(true);
 		Drive(level, Right, 2f);
 		Assert.Equal(1, location.starsCollected);
 		Assert.True(Plays(starTaken) && starAnimation.isPlaying);
