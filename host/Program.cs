@@ -1,17 +1,21 @@
 // The start: plays Unity's part for the game on the engine stand-in, and nothing more. It makes
 // the GameController, loads the first scene as the game's first scene does, and runs frames,
 // reading commands from standard input (click NAME, key NAME, wait SECONDS, quit) and printing the
-// open screens and popups with their active buttons, toggles and texts after each.
+// open screens and popups with their active buttons, toggles, other clickable objects and
+// texts after each.
 using System;
 using System.Globalization;
 using System.Linq;
 using Engine.Abstract;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.StandIn;
 using UnityEngine.UI;
 
 public static class Program
 {
+	const string USAGE = "commands: click NAME, key NAME, wait SECONDS, quit";
+
 	public static void Main()
 	{
 		GameController game = MonoSingleton<GameController>.Instance;
@@ -36,17 +40,29 @@ public static class Program
 					Player.Run(0.1f);
 					break;
 				case "key":
-					Player.Key(Enum.Parse<KeyCode>(arg));
+					KeyCode key;
+					if (!Enum.TryParse(arg, true, out key) || !Enum.IsDefined(key))
+					{
+						Console.WriteLine(USAGE);
+						continue;
+					}
+					Player.Key(key);
 					Player.Run(0.1f);
 					break;
 				case "wait":
-					Player.Run(float.Parse(arg, CultureInfo.InvariantCulture));
+					float seconds;
+					if (!float.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out seconds))
+					{
+						Console.WriteLine(USAGE);
+						continue;
+					}
+					Player.Run(seconds);
 					break;
 				case "quit":
 					Application.Quit();
 					break;
 				default:
-					Console.WriteLine("commands: click NAME, key NAME, wait SECONDS, quit");
+					Console.WriteLine(USAGE);
 					continue;
 			}
 			if (!Player.quitRequested)
@@ -65,6 +81,10 @@ public static class Program
 			foreach (Selectable control in screen.GetComponentsInChildren<Selectable>())
 			{
 				Console.WriteLine("  " + (control is Toggle toggle ? "toggle " + control.name + (toggle.isOn ? " (on)" : " (off)") : "button " + control.name) + (control.interactable ? string.Empty : " (not interactable)"));
+			}
+			foreach (GameObject clickable in screen.GetComponentsInChildren<IPointerClickHandler>().Select(it => ((Component)it).gameObject).Distinct().Where(it => it.GetComponent<Selectable>() == null))
+			{
+				Console.WriteLine("  clickable " + clickable.name);
 			}
 			foreach (Text text in screen.GetComponentsInChildren<Text>())
 			{
