@@ -27,8 +27,8 @@ public class BusStop : Engine.MapElement , ITutorialObject{
 		_rendererFactory = GetComponent<PassangerRendererFactory>();
 		_renderers = new Dictionary<PassangerData, PassangerRenderer>();
 		
-		// Shuffled once so that slots fill in random order; later slots are picked by renderer
-		// count.
+		// Shuffled once so that slots fill in random order; later renderers take the first free
+		// slot.
 		rendererPositions.Shuffle();
 		foreach (var passanger in _passangers) {
 			CreateRenderer(passanger);
@@ -82,9 +82,9 @@ public class BusStop : Engine.MapElement , ITutorialObject{
 		
 		_renderers.Add(passanger, behaviour);
 		
-		// Uses the slot index equal to the renderer count, so rendererPositions needs one entry
-		// per passenger. After a removal the next new renderer can reuse a slot still occupied.
-		Transform position = rendererPositions[_renderers.Count - 1];
+		// Takes the first slot that no renderer stands in, so rendererPositions needs one entry
+		// per passenger.
+		Transform position = rendererPositions.First(it => _renderers.Values.All(other => other.transform.parent != it));
 		renderer.transform.parent = position;
 		renderer.transform.localRotation = new Quaternion();
 		renderer.transform.localPosition = new Vector3();

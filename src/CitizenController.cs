@@ -81,7 +81,7 @@ public class CitizenController : Engine.Map.PathMovingObject {
 					}
 				}
 			}
-		} else {
+		} else if (_isWalking) {
 			Stop();
 		}
 		UpdateView();
@@ -98,7 +98,7 @@ public class CitizenController : Engine.Map.PathMovingObject {
 			
 			_path = newPath;
 			_interesPoint = newInterests;
-			currentTransition = GetCurrentTransitionByPath();
+			currentTransition = GetCurrentTransitionByPath() ?? currentTransition;
 			// Zone changes are allowed on the next pick only if this pick stayed in the same zone,
 			// so a citizen cannot change zones twice in a row.
 			_canChangeZone = _zoneIndex == newInterests.zoneIndex;

@@ -36,6 +36,7 @@ public class EScreenSummary : BaseScreen
     private int _totalStarsCount;
 
     bool _completeAnimPlayed;
+    Coroutine _levelCompleteRoutine;
 
     protected override void OnReady()
     {
@@ -166,9 +167,8 @@ public class EScreenSummary : BaseScreen
         // Closing a completed level leaves the location: final dialog, bus shop when stars afford
         // a bus and that tutorial has not been shown, else level selection.
         if(MonoSingleton<GameController>.Instance.location.IsLevelComplete()) {
-            if(!_completeAnimPlayed) {
-                // StopCoroutine on a fresh iterator does not match the running one.
-                StopCoroutine(PlayLevelComplete());
+            if(!_completeAnimPlayed && _levelCompleteRoutine != null) {
+                StopCoroutine(_levelCompleteRoutine);
             }
 
             if(MonoSingleton<GameController>.Instance.userInfo.completedLevels == 9 && !MonoSingleton<GameController>.Instance.userInfo.completeStarsAdded) {
@@ -245,7 +245,7 @@ public class EScreenSummary : BaseScreen
         }
 
         if(complete) {
-            StartCoroutine(PlayLevelComplete());
+            _levelCompleteRoutine = StartCoroutine(PlayLevelComplete());
         }
     }
 

@@ -49,7 +49,8 @@ public class HorizontalScrollSnap : MonoBehaviour{
 	    }
         // Throws when the container has no children, so the later Count > 0 check never protects
         // anything.
-        currentPage = _pages[0];
+        _currentFocus = StartingScreen - 1;
+        currentPage = _pages[_currentFocus];
         _scrollRect = gameObject.GetComponent<ScrollRect>();
         _scrollRect.inertia = false;
         _lerp = false;
@@ -59,13 +60,13 @@ public class HorizontalScrollSnap : MonoBehaviour{
             for(int i = 0; i<_pages.Count;i++)
             {
                 // Each page's container position is recorded by jumping the scroll rect to it,
-                // e.g. 3 pages give 0, 0.5 and 1.
-                _scrollRect.horizontalNormalizedPosition = (float)i / (_pages.Count-1);
+                // e.g. 3 pages give 0, 0.5 and 1, and a single page 0.
+                _scrollRect.horizontalNormalizedPosition = (float)i / Math.Max(_pages.Count-1, 1);
                 _positions.Add(ScreensContainer.localPosition);
             }
         }
-        // StartingScreen is 1-based; with one page this divides by zero.
-        _scrollRect.horizontalNormalizedPosition = (float) (StartingScreen - 1) / (_pages.Count - 1);
+        // StartingScreen is 1-based.
+        _scrollRect.horizontalNormalizedPosition = (float) (StartingScreen - 1) / Math.Max(_pages.Count - 1, 1);
 		inited = true;
     }
 

@@ -34,7 +34,7 @@ public class LoadUrlOnClick : MonoBehaviour, IPointerClickHandler, IPointerUpHan
 		// Listeners hear every tap, before and regardless of whether the gate is passed.
 		EventUtil.Dispatch(onClick);
 		Debug.Log("LoadUrlOnClick");
-		string platformUrl = string.Empty;
+		string platformUrl = url;
 	
 		if (!string.IsNullOrEmpty(AndroidUrl)) {
 			platformUrl = AndroidUrl;

@@ -24,7 +24,7 @@ public class MapElementSlotRandomizer : MonoBehaviour {
 				needDepends.Add(slot);
 				continue;
 			}
-			if(excluded.Contains(slot) || excluded.Contains(slot)){
+			if(excluded.Contains(slot) || depended.Contains(slot)){
 				continue;
 			}
 			slot.Randomize();

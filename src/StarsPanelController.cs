@@ -32,9 +32,9 @@ public class StarsPanelController : MonoBehaviour
         if(_prevStarsCount < countGetter())
         {
             PlayStarAnim ();
-            _prevStarsCount = countGetter ();
             MonoSingleton<GameController>.Instance.sfxController.PlaySound(MonoSingleton<GameController>.Instance.sfxConfig.star_added);
         }
+        _prevStarsCount = countGetter ();
 
         starCountText.text = countGetter().ToString();
     }

@@ -160,8 +160,8 @@ public class TraficLightsController : MonoBehaviour {
             _state = TraficLightsState.GREEN;
             _stateChangedTime = DateTime.Now;
             _currentStateDurration = cicleDuration;
-            _audioSource.realAudiosource.PlayOneShot(GameController.Instance.sfxConfig.traficLight_green);
             _audioSource.realAudiosource.Stop();
+            _audioSource.realAudiosource.PlayOneShot(GameController.Instance.sfxConfig.traficLight_green);
         }
     }
     private void SetRedState()

@@ -235,8 +235,8 @@ public class Level
 		Release();
 	}
 
-	/// <summary>Opens the pupils' game from the board button, passes its tutorial where it shows, seats each waiting pupil on a free chair of its colour and goes back.</summary>
-	public void Board()
+	/// <summary>Opens the pupils' game from the board button, passes its tutorial where it shows, seats each waiting pupil (or the first count) on a free chair of its colour and goes back.</summary>
+	public void Board(int count = int.MaxValue)
 	{
 		McPupilsBoardingScene scene = PupilsBoardingTests.OpenHere();
 		PupilsBoardingMinigameData data = Game.Screen<EPopupBoardingPupils>().data;
@@ -247,7 +247,7 @@ public class Level
 		{
 			Game.Click("btnClose");
 		}
-		for (int i = 0; i < pupils.Count; i++)
+		for (int i = 0; i < pupils.Count && i < count; i++)
 		{
 			PupilSeatData seat = data.seats.First(it => it.currentPupil == null && it.color == waiting[i].color);
 			PupilsBoardingTests.Drag(pupils[i], PupilsBoardingTests.At(PupilsBoardingTests.Chair(scene, seat)));

@@ -117,10 +117,10 @@ public class StopsTests
 		Assert.Equal(new[] { SCREEN_MAIN_MENU }, Game.Screens());
 	}
 
-	[Fact]
-	public void AfterTheLastLevelTheFinalPopupAddsItsStarsOnce()
+	/// <summary>The last level, with eight pupils at stop a going to b and five lumberjacks at b going to a.</summary>
+	static Level Final()
 	{
-		Level level = Level.Play(9, user =>
+		return Level.Play(9, user =>
 		{
 			Game.BuyFullVersion();
 			user.buyBusTutorialShowed = true;
@@ -131,6 +131,27 @@ public class StopsTests
 			it.stopB.locationName = "final";
 			Level.Places(it.stopB, 13);
 		});
+	}
+
+	[Fact]
+	public void PassengersBroughtToAStopTakeItsFreePlaces()
+	{
+		Level level = Final();
+		level.DriveTo(10);
+		level.Board(6);
+		level.DriveTo(2);
+		Game.Click("passangersDeliverButton");
+		LumberjacksBoardingTests.BoardAll();
+		level.DriveTo(10);
+		Game.Click("passangersDeliverButton");
+		Assert.Equal(7, level.stopA.GetAllPassangers().Count);
+		Assert.Equal(7, level.stopA.rendererPositions.Count(it => it.childCount == 1));
+	}
+
+	[Fact]
+	public void AfterTheLastLevelTheFinalPopupAddsItsStarsOnce()
+	{
+		Level level = Final();
 		DeliverAll(level);
 		LumberjacksBoardingTests.BoardAll();
 		level.DriveTo(10);

@@ -18,9 +18,10 @@ public class TownTests
 
 	/// <summary>
 	/// A pavement of 1x1 tiles across the road at x from y -1 to 4, turning right at y 5 to x + 3;
-	/// its interest points are the tiles at y -1 and 4 on each side of the road and the row's end.
+	/// its interest points are the tiles at y -1 and 4 on each side of the road and the row's end,
+	/// or the tiles given.
 	/// </summary>
-	static PavmentController Pavement(Level level, float x)
+	static PavmentController Pavement(Level level, float x, params int[] points)
 	{
 		GameObject go = Level.Make("pavement", level.map.transform, typeof(PavmentController));
 		for (int i = -1; i <= 8; i++)
@@ -28,7 +29,7 @@ public class TownTests
 			Vector3 at = i <= 5 ? new Vector3(x - 0.5f, i, 0) : new Vector3(x - 6.5f + i, 5, 0);
 			PavmentPathElement tile = Level.Iso<PavmentPathElement>("pavement_" + i, go.transform, at, new Vector3(1, 1, 0));
 			tile.roadType = i < 5 ? PedestrianPathElementType.STRAIGHT_VERTICAL : i == 5 ? PedestrianPathElementType.CORNER_BOTTOM : PedestrianPathElementType.STRAIGHT_HORIZONTAL;
-			if (i == -1 || i == 4 || i == 8)
+			if ((points.Length == 0 ? new[] { -1, 4, 8 } : points).Contains(i))
 			{
 				tile.gameObject.AddComponent<CitizenInteresPoint>();
 			}
@@ -197,6 +198,17 @@ public class TownTests
 		Player.Pointer(level.ScreenOf(citizen.position), false);
 		Player.Run(0.1f);
 		Assert.True(Plays(citizen.clickSounds[0]));
+	}
+
+	[Fact]
+	public void ACitizenStandingOnThePavementsOnlyInterestPointKeepsWalking()
+	{
+		Level level = Level.Play();
+		CitizenController citizen = Citizen(level, Pavement(level, 2, 4), new Vector3(2, 4.5f, 0), 0.05f);
+		citizen.gameObject.SetActive(true);
+		Player.Run(0.5f);
+		Assert.NotNull(citizen.currentTransition);
+		Assert.NotEqual(new Vector3(2, 4.5f, 0), citizen.position);
 	}
 
 	[Fact]

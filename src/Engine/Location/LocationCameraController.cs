@@ -24,6 +24,10 @@ namespace Engine.Location {
 			{
 			    handlers.Remove(handler);
 				handler.onControlNeeded -= TrySetHandler;
+				if (_currentHandler == handler)
+				{
+					handler.ReleaseControl();
+				}
             }
 		}
 

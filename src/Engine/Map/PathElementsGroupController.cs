@@ -151,13 +151,13 @@ namespace Engine.Map
 							thisExternalNode.AddTransition (transition.toNode);
 							}
 						}
-					
-						List<PathTransition> removeas = CalculateAllTransitionToThisNode (neighbor);
-						foreach (var remtran in removeas) {
-							remtran.fromNode.AddTransition (thisExternalNode);
-							remtran.fromNode.RemoveTransition (remtran);
-						}
 
+					}
+					
+					List<PathTransition> removeas = CalculateAllTransitionToThisNode (neighbor);
+					foreach (var remtran in removeas) {
+						remtran.fromNode.AddTransition (thisExternalNode);
+						remtran.fromNode.RemoveTransition (remtran);
 					}
 
 					neighbor.pathElement.nodes.Remove (neighbor);

@@ -111,7 +111,7 @@ namespace Engine.Minigames
 		void FitToResolution ()
 		{
 			_scene.bg.width = stage.width / GetRootScale ();
-			_scene.bg.height = stage.width / GetRootScale ();
+			_scene.bg.height = stage.height / GetRootScale ();
 
 			_scene.bgChars.x = -stage.width * 0.5f / GetRootScale ();
 			_scene.bgChars.width = stage.width / GetRootScale ();

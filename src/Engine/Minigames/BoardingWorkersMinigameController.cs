@@ -63,7 +63,10 @@ namespace Engine.Minigames
         public override void OnDestroy()
         {
             WorkersBoardingBundle.instance.Unload();
-            _pocket.onDrop -= OnCoinFromPocketDroped;
+            if (_pocket != null)
+            {
+                _pocket.onDrop -= OnCoinFromPocketDroped;
+            }
             base.OnDestroy();
         }
 

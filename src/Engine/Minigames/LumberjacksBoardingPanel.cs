@@ -165,15 +165,15 @@ namespace Engine.Minigames
 
 		/// <summary>
 		/// A drop counts only if the figure has the same type as an outline, IsSame holds, and the
-		/// two global centres are within POSITION_COMPARE_DELTA. Only the first matching outline is
-		/// filled.
+		/// two global centres are within POSITION_COMPARE_DELTA. Only the first matching outline not yet
+		/// filled is filled.
 		/// </summary>
 		void OnFigureDroped (FigureSlot slot)
 		{
 			bool isValidMove = false;
 			LumberjackFigure[] figures = _currentForm.GetFiguresByType (slot.figure.data.type);
 			foreach (LumberjackFigure formFigure in figures) {
-				if (slot.figure.IsSame (formFigure)) {
+				if (slot.figure.IsSame (formFigure) && formFigure.state != FigureState.FULL) {
 					if ((slot.figure.content.GetGlobalBounds ().center - formFigure.content.GetGlobalBounds ().center).magnitude <= POSITION_COMPARE_DELTA) {
 						formFigure.SetState (FigureState.FULL);
 						_currentForm.UpdateState ();
@@ -200,8 +200,8 @@ namespace Engine.Minigames
 		/// </summary>
 		public void PlayBoardCompleteEffect (Action completeAction)
 		{
-			TweenExt.Tween (_currentForm, DURATION, DisplayObject.SCALE_XY, _formContainer.scaleXY * 1.2f, null)
-				.Chain (DURATION, DisplayObject.SCALE_XY, _formContainer.scaleXY, null)
+			TweenExt.Tween (_currentForm, DURATION, DisplayObject.SCALE_XY, _currentForm.scaleXY * 1.2f, null)
+				.Chain (DURATION, DisplayObject.SCALE_XY, _currentForm.scaleXY, null)
 				.Chain (DURATION).OnComplete (completeAction);
 		}
 
