@@ -24,12 +24,16 @@ public class TownTests
 	static PavmentController Pavement(Level level, float x, params int[] points)
 	{
 		GameObject go = Level.Make("pavement", level.map.transform, typeof(PavmentController));
+		if (points.Length == 0)
+		{
+			points = new[] { -1, 4, 8 };
+		}
 		for (int i = -1; i <= 8; i++)
 		{
 			Vector3 at = i <= 5 ? new Vector3(x - 0.5f, i, 0) : new Vector3(x - 6.5f + i, 5, 0);
 			PavmentPathElement tile = Level.Iso<PavmentPathElement>("pavement_" + i, go.transform, at, new Vector3(1, 1, 0));
 			tile.roadType = i < 5 ? PedestrianPathElementType.STRAIGHT_VERTICAL : i == 5 ? PedestrianPathElementType.CORNER_BOTTOM : PedestrianPathElementType.STRAIGHT_HORIZONTAL;
-			if ((points.Length == 0 ? new[] { -1, 4, 8 } : points).Contains(i))
+			if (points.Contains(i))
 			{
 				tile.gameObject.AddComponent<CitizenInteresPoint>();
 			}
